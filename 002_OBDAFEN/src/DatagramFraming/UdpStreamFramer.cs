@@ -104,12 +104,9 @@ namespace DatagramFraming
             _buffer.Clear();
             _timeoutTimer.Stop();
         }
-        public int PackageCount
+        public int PackageCount()
         {
-            get
-            {
-                return _packages.Count;
-            }
+            return _packages.Count;
         }
         /// <summary>
         /// Callers must check PackageCount first; on an empty list the indexer throws

@@ -419,7 +419,7 @@ namespace OBDAFEN.TcpIp
 			if (this.Ping() < 0) return false;
 
 			OnReceiveHandler = OnDataReceived;
-			m_TcpClient = new TcpClient(OnReceiveHandler, portstr, m_ChannelTimeout, m_ConnRetries, retryCount, m_ChannelTimeout,5, 131072, 131072);
+			m_TcpClient = new TcpClient(OnReceiveHandler, portstr, m_ChannelTimeout, m_ConnRetries, retryCount, m_IdleTime,5, 131072, 131072);
 			HookChannelEvents(this.m_TcpClient);
 			if (m_TcpClient.Connect(ipaddr, port))
 			{
@@ -436,6 +436,7 @@ namespace OBDAFEN.TcpIp
 				m_ChkThread.IsBackground = true;
 				m_ChkThread.Start();
 				returned = true;
+				if (onLineStateChanged != null) onLineStateChanged(this, new vmTcpIpNotifyEventArgs(true));
 			}
 			// Start can run on the monitor thread, so the button and status text are changed only
 			// through BeginInvoke on the UI thread.
@@ -469,6 +470,7 @@ namespace OBDAFEN.TcpIp
             {
                 m_TcpClient.Close();
 				if(!this.Disposing && this.IsHandleCreated) this.BeginInvoke((Action)ShowStopped);
+				if (onLineStateChanged != null) onLineStateChanged(this, new vmTcpIpNotifyEventArgs(false));
             }
 		}
 		/// <summary>

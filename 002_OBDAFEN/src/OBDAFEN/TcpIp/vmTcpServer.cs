@@ -13,7 +13,7 @@ using Buffering;
 
 namespace OBDAFEN.TcpIp
 {
-    [Microsoft.VisualStudio.Shell.ProvideToolboxControl( "OBDAFEN Controls" , false )]
+    [ProvideToolboxControl( "OBDAFEN Controls" , false )]
     public partial class vmTcpServer : UserControl
     {
         #region 事件
@@ -264,7 +264,7 @@ namespace OBDAFEN.TcpIp
 
             try
             {
-                IL.TcpCommunicationLib.TcpServer.StartAcceptSubscribersOnPort( listenPort , receivedEventHandler , acceptedEventHandler , socketErrorEventHandler , serverIdleTime , 5 , 131072 , 131072 );
+                IL.TcpCommunicationLib.TcpServer.StartAcceptSubscribersOnPort( listenPort , receivedEventHandler , acceptedEventHandler , socketErrorEventHandler , idleTime , 5 , 131072 , 131072 );
             }
             catch ( Exception ex )
             {

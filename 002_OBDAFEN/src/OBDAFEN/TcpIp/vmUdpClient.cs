@@ -17,7 +17,7 @@ using DatagramFraming;
 
 namespace OBDAFEN.TcpIp
 {
-    [Microsoft.VisualStudio.Shell.ProvideToolboxControl("OBDAFEN Controls", false)]
+    [ProvideToolboxControl("OBDAFEN Controls", false)]
     public partial class vmUdpClient : UserControl
     {
         public event vmUdpClientEventHandler<DataComingEventArgs> OnDataComing;
@@ -624,7 +624,7 @@ namespace OBDAFEN.TcpIp
                 // The lock is shared with Get and Clear.
                 lock (myTrans)
                 {
-                    myTrans.setTransArea(RecvBuffer, ref _PackageHeaderBytes, ref _PackageTailerBytes);
+                    myTrans.FeedData(RecvBuffer, ref _PackageHeaderBytes, ref _PackageTailerBytes);
                 }
                 // An empty datagram still goes to the framer but raises no event.
                 if (RecvBuffer == null || RecvBuffer.Length == 0)
@@ -661,7 +661,7 @@ namespace OBDAFEN.TcpIp
         /// <summary>
         /// This raises OnDataComing on the calling thread.
         /// </summary>
-        internal void InvokeDataComing(string ep)
+        internal void RaiseDataComing(string ep)
         {
             if (OnDataComing != null)
                 OnDataComing(this, new DataComingEventArgs(ep));

@@ -19,7 +19,7 @@ using DatagramFraming;
 
 namespace OBDAFEN.TcpIp
 {
-    [Microsoft.VisualStudio.Shell.ProvideToolboxControl("OBDAFEN Controls", false)]
+    [ProvideToolboxControl("OBDAFEN Controls", false)]
     public partial class vmUdpServer : UserControl
     {
         #region events process
@@ -581,7 +581,7 @@ namespace OBDAFEN.TcpIp
                 byte[] enqueItem = Encoding.Default.GetBytes(data);
                 sendQueues[endPoint].Enqueue(enqueItem);
             }
-            return false;
+            return true;
         }
         /// <summary>
         /// 仅用于PLC通讯，发送报文
@@ -628,15 +628,15 @@ namespace OBDAFEN.TcpIp
                     sendQueues.Add(endPoint, new Queue<byte[]>());
                 sendQueues[endPoint].Enqueue(data);
             }
-            return false;
+            return true;
         }
         /// <summary>
-        /// This returns the reply TTL, or -1 when the host does not answer.
+        /// This returns the reply delay in milliseconds, or -1 when the host does not answer.
         /// </summary>
         public int Ping(string ipaddr)
         {
-            int ttl;
-            return vmPubVarFuncs.IsNetGood(ipaddr, out ttl) ? ttl : -1;
+            int ttl = 0;
+            return vmPubVarFuncs.IsNetGood(ipaddr, ref ttl) ? ttl : -1;
         }
         public bool IsStarted()
         {
@@ -1169,7 +1169,7 @@ namespace OBDAFEN.TcpIp
                     // moment.
                     if (!recvFramers.ContainsKey(remoteEP))
                         recvFramers.Add(remoteEP, new UdpStreamFramer(this, ep, clientIdleTime));
-                    recvFramers[remoteEP].pVsG1redF(data, ref headerBytes, ref tailerBytes);
+                    recvFramers[remoteEP].FeedData(data, ref headerBytes, ref tailerBytes);
                 }
                 if (IsHandleCreated)
                     BeginInvoke(new Action(() =>
