@@ -1,10 +1,10 @@
 #!/usr/bin/env bash
-# Installs what is missing (mono-devel, xvfb, libgdiplus), builds everything and runs every test
-# under Mono and Xvfb on one UI thread.
+# Installs what is missing (mono-devel, xvfb, libgdiplus, and a font for the controls' Chinese
+# text), builds everything and runs every test under Mono and Xvfb on one UI thread.
 set -eu
 cd "$(dirname "$0")/.."
 missing=""
-for p in mono-devel xvfb libgdiplus; do dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"; done
+for p in mono-devel xvfb libgdiplus fonts-wqy-microhei; do dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"; done
 if [ -n "$missing" ]; then
   apt-get update -q && DEBIAN_FRONTEND=noninteractive apt-get install -y -q $missing
 fi

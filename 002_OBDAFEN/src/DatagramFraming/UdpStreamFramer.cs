@@ -241,7 +241,7 @@ namespace DatagramFraming
                 if (headerPos >= 0 && tailPos < 0)  //没有finde tail
                 {
                     //将包头之前的数据(残存)清除
-                    _buffer.RemoveRange(0, headerPos + header.Length);
+                    _buffer.RemoveRange(0, headerPos);
                     //缓存不为空，观察是否超期
                     _timeoutTimer.Start();
                 }

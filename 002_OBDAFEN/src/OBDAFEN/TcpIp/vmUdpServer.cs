@@ -525,7 +525,7 @@ namespace OBDAFEN.TcpIp
                    .Where(x => x.Key.ToString().Contains(ep))
                    .Select(x => x.Value)
                    .FirstOrDefault();
-                if (tmp != null)
+                if (tmp != null && tmp.PackageCount() > 0)
                     bytes = tmp.DequeuePackage();
             }
             // An empty package and "no such endpoint" both give false with a zero-length array.
@@ -1180,11 +1180,11 @@ namespace OBDAFEN.TcpIp
                             {
                                 // The sweep runs only when idleTime is above zero. The default of
                                 // -1, or any value of 0 or less, keeps every endpoint.
-                                if (idleTime > 0 && (DateTime.Now - item.Value).Seconds > idleTime)
+                                if (idleTime > 0 && (DateTime.Now - item.Value).TotalSeconds > idleTime)
                                 {
-                                    activeEndPoints.Remove(remoteEP);
-                                    if (cmbTargetEndPoint.Items.Contains(remoteEP.ToString()))
-                                        cmbTargetEndPoint.Items.Remove(remoteEP.ToString());
+                                    activeEndPoints.Remove(item.Key);
+                                    if (cmbTargetEndPoint.Items.Contains(item.Key.ToString()))
+                                        cmbTargetEndPoint.Items.Remove(item.Key.ToString());
                                 }
                             }
                             // An endpoint is added with the time of its first datagram. An

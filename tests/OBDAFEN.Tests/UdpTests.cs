@@ -1,0 +1,99 @@
+using System.Net.Sockets;
+using System.Windows.Forms;
+using OBDAFEN.TcpIp;
+using Xunit;
+
+namespace OBDAFEN.Tests
+{
+    [Collection("UI")]
+    public class UdpTests
+    {
+        [Fact]
+        public void ClientAndServerExchangeFramedMessages()
+        {
+            int port = Host.FreeUdpPort();
+            var server = Host.UdpServer(port);
+            var client = Host.UdpClient("127.0.0.1", port);
+            server.PackageTailer = client.PackageTailer = PackageTailer.CRLF;
+            using (Host.Show(server, client))
+            {
+                Assert.True(server.Start());
+                Assert.True(client.Start());
+
+                client.Set("hello");
+                Assert.True(Host.Pump(() => server.ConnectedEndPoints.Count == 1));
+                string ep = server.ConnectedEndPoints[0];
+                string got = "";
+                Assert.True(Host.Pump(() => (got = server.Get(ep)) != ""));
+                Assert.Equal("hello", got);
+
+                Assert.True(server.Set(ep, "world"));
+                Assert.True(Host.Pump(() => (got = client.Get()) != ""));
+                Assert.Equal("world", got);
+
+                // Nothing more waiting: the byte form answers false and an empty array.
+                byte[] bytes;
+                Assert.False(server.Get(ep, out bytes));
+                Assert.Empty(bytes);
+            }
+        }
+
+        [Fact]
+        public void ServerRefusesMalformedEndPoints()
+        {
+            var server = Host.UdpServer(Host.FreeUdpPort());
+            using (Host.Show(server))
+            {
+                foreach (var ep in new[] { "", "nonsense", "1.2.3:x", "::1:80" })
+                {
+                    Assert.False(server.Set(ep, "x"));
+                    Assert.EndsWith(ep, server.ErrMsg);
+                }
+            }
+        }
+
+        [Fact]
+        public void ClientDropsSetBeforeStart()
+        {
+            int port = Host.FreeUdpPort();
+            var server = Host.UdpServer(port);
+            var client = Host.UdpClient("127.0.0.1", port);
+            using (Host.Show(server, client))
+            {
+                client.EnableLog = true;
+                client.Set("early");
+                var log = Host.Part<ListBox>(client, "lbxLog");
+                Assert.True(Host.Pump(() => log.Items.Count == 1));
+                Assert.Contains("请先启动服务端通讯端口", log.Items[0].ToString());
+
+                // Start empties the queue as well; the log line above shows Set itself refused.
+                Assert.True(server.Start());
+                Assert.True(client.Start());
+                Host.Idle(300);
+                Assert.Empty(server.ConnectedEndPoints);
+            }
+        }
+
+        [Fact]
+        public void ServerForgetsEndPointsSilentPastIdleTime()
+        {
+            int port = Host.FreeUdpPort();
+            var server = Host.UdpServer(port);
+            server.IdleTime = 1;
+            using (Host.Show(server))
+            using (var a = new UdpClient("127.0.0.1", port))
+            using (var b = new UdpClient("127.0.0.1", port))
+            {
+                Assert.True(server.Start());
+                a.Send(new byte[] { 0x41 }, 1);
+                Assert.True(Host.Pump(() => server.ConnectedEndPoints.Count == 1));
+                // The sweep runs when a datagram comes; a's age must pass IdleTime in whole seconds.
+                Host.Idle(2200);
+                b.Send(new byte[] { 0x42 }, 1);
+                string bEp = b.Client.LocalEndPoint.ToString();
+                Assert.True(Host.Pump(() => server.ConnectedEndPoints.Contains(bEp)));
+                Assert.Equal(new[] { bEp }, server.ConnectedEndPoints);
+            }
+        }
+    }
+}
