@@ -12,7 +12,9 @@ dotnet build OBDAFEN.slnx -nologo -v q
 packages=$(dotnet nuget locals global-packages --list | sed 's/^[^:]*: *//')
 runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 out=$(mktemp -d)
-export MONO_IOMAP=all TEMP="$out" Temp="$out" PATH="$PWD/stubs/bin:$PATH"
+# TEMP ends in a slash, as in examples/run.sh: vmUdpClient's unquoted Temp + "\\" + name loses
+# the backslash under Mono.
+export MONO_IOMAP=all TEMP="$out/" Temp="$out/" PATH="$PWD/stubs/bin:$PATH"
 status=0
 xvfb-run -a mono "$runner" tests/OBDAFEN.Tests/bin/Debug/net48/OBDAFEN.Tests.dll -parallel none -noshadow \
   | tee "$out/log.txt" || status=$?

@@ -20,9 +20,9 @@ namespace OBDAFEN.ActivationControls
         {
             string reason;
             if (vmLicenseVerification.Activate(tbCode.Text.Trim(), out reason))
-                lbResult.Text = "Activated.";
+                lbResult.Text = "激活成功。";
             else
-                lbResult.Text = "Activation refused: " + reason;
+                lbResult.Text = "激活失败：" + reason;
         }
 
         private void InitializeComponent()
@@ -40,7 +40,7 @@ namespace OBDAFEN.ActivationControls
             this.lbCode.Name = "lbCode";
             this.lbCode.Size = new System.Drawing.Size(89, 12);
             this.lbCode.TabIndex = 0;
-            this.lbCode.Text = "Activation code:";
+            this.lbCode.Text = "激活码：";
             // 
             // tbCode
             // 
@@ -55,7 +55,7 @@ namespace OBDAFEN.ActivationControls
             this.btnSubmit.Name = "btnSubmit";
             this.btnSubmit.Size = new System.Drawing.Size(75, 23);
             this.btnSubmit.TabIndex = 2;
-            this.btnSubmit.Text = "Submit";
+            this.btnSubmit.Text = "提交";
             this.btnSubmit.UseVisualStyleBackColor = true;
             this.btnSubmit.Click += new System.EventHandler(this.btnSubmit_Click);
             // 
@@ -80,7 +80,7 @@ namespace OBDAFEN.ActivationControls
             this.MinimizeBox = false;
             this.Name = "ActivationForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "Activation";
+            this.Text = "激活";
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -13,7 +13,7 @@ namespace OBDAFEN.ActivationControls
         public LicenseInfoForm(string license)
         {
             InitializeComponent();
-            lbLicense.Text = string.IsNullOrEmpty(license) ? "No licence." : "Licence: " + license;
+            lbLicense.Text = string.IsNullOrEmpty(license) ? "无授权。" : "授权：" + license;
         }
 
         private void InitializeComponent()
@@ -36,7 +36,7 @@ namespace OBDAFEN.ActivationControls
             this.btnClose.Name = "btnClose";
             this.btnClose.Size = new System.Drawing.Size(75, 23);
             this.btnClose.TabIndex = 1;
-            this.btnClose.Text = "Close";
+            this.btnClose.Text = "关闭";
             this.btnClose.UseVisualStyleBackColor = true;
             // 
             // LicenseInfoForm
@@ -51,7 +51,7 @@ namespace OBDAFEN.ActivationControls
             this.MinimizeBox = false;
             this.Name = "LicenseInfoForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "Licence";
+            this.Text = "授权信息";
             this.ResumeLayout(false);
         }
 

@@ -11,7 +11,7 @@ namespace OBDAFEN.ActivationControls
         /// <summary>
         /// The refusal given for every activation.
         /// </summary>
-        public const string RefusalReason = "the licence service is not available.";
+        public const string RefusalReason = "授权服务不可用。";
 
         /// <summary>
         /// The licence this machine holds; always null (none).

@@ -102,7 +102,7 @@ namespace OBDAFEN.Tests
                 Host.Part<Button>(form, "btnSubmit").PerformClick();
                 Application.DoEvents();
                 string result = Host.Part<Label>(form, "lbResult").Text;
-                Assert.StartsWith("Activation refused", result);
+                Assert.StartsWith("激活失败", result);
                 Assert.Contains(vmLicenseVerification.RefusalReason, result);
             }
 
@@ -111,7 +111,7 @@ namespace OBDAFEN.Tests
                 form.Show();
                 Application.DoEvents();
                 Assert.True(form.Visible);
-                Assert.Equal("No licence.", Host.Part<Label>(form, "lbLicense").Text);
+                Assert.Equal("无授权。", Host.Part<Label>(form, "lbLicense").Text);
             }
         }
     }
