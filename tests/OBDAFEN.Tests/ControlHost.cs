@@ -90,15 +90,12 @@ namespace OBDAFEN.Tests
         }
 
         /// <summary>
-        /// The next package from get, or "" when none comes within 2 s. It then waits 50 ms: a
-        /// package cut by the framer's timeout is handed out before the framer clears its buffer,
-        /// unlocked, so bytes sent at once could be cleared with it.
+        /// The next package from get, or "" when none comes within 2 s.
         /// </summary>
         public static string Next(Func<string> get)
         {
             string s = "";
             Pump(() => (s = get()) != "", 2000);
-            Idle(50);
             return s;
         }
 

@@ -80,6 +80,9 @@ namespace OBDAFEN.Tests
             send("\x02" + "CD\x03");
             Assert.Equal("AB", Host.Next(get));
             Assert.Equal("CD", Host.Next(get));
+            // A stray tail ahead of the header is dropped too, and framing goes on.
+            send("\x03\x02" + "EF\x03");
+            Assert.Equal("EF", Host.Next(get));
 
             // One message split over two chunks (30 ms apart, within the window) comes out whole,
             // and nothing else is left.

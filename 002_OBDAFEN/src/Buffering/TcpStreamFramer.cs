@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 using System.Timers;
@@ -48,11 +49,11 @@ namespace Buffering
         }
         /// <summary>
         /// The package is queued before RaiseDataComing, so handlers already see it in
-        /// PackageCount.
+        /// PackageCount. The event is raised outside the lock, so a handler may call Get.
         /// </summary>
         private void EnqueuePackage(byte[] package)
         {
-            _packages.Add(package);
+            lock (this) _packages.Add(package);
             if (_client != null) _client.RaiseDataComing(_remoteId);
             if (_server != null) _server.RaiseDataComing(_remoteId);
         }
@@ -82,28 +83,34 @@ namespace Buffering
 
         /// <summary>
         /// Raised on a thread-pool thread. Whatever is still buffered after the silence becomes one
-        /// package. _headerCount restarts so the next header counts as a first one.
+        /// package. _headerCount restarts so the next header counts as a first one. The buffer is
+        /// taken under the same lock as FeedData, so bytes fed meanwhile are not cleared with it.
         /// </summary>
         private void OnTimeout(object sender, ElapsedEventArgs e)
         {
-
-            if (_buffer.Count > 0)
+            byte[] data;
+            lock (this)
             {
-                byte[] data = _buffer.ToArray();
+                data = _buffer.ToArray();
+                //因为超时，要把前导帧计数器清零
+                _headerCount = 0;
+                _buffer.Clear();
+            }
+            if (data.Length > 0)
+            {
                 EnqueuePackage(data);
                 ShowData(_remoteId, data);
             }
-            //因为超时，要把前导帧计数器清零
-            _headerCount = 0;
-            _buffer.Clear();
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public void Reset()
         {
             _packages.Clear();
             _buffer.Clear();
             _timeoutTimer.Stop();
         }
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public int PackageCount()
         {
             return _packages.Count;
@@ -112,12 +119,14 @@ namespace Buffering
         /// Callers must check PackageCount first; on an empty list the indexer throws
         /// ArgumentOutOfRangeException.
         /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public byte[] DequeuePackage()
         {
             byte[] package = _packages[0];
             _packages.RemoveAt(0);
             return package;
         }
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public void AddPackage(byte[] package)
         {
             _packages.Add(package);
@@ -126,6 +135,7 @@ namespace Buffering
         /// <summary>
         /// 消息解析方法，从接收的数组里，根据前导帧和后导帧分离出消息并追加到队列尾
         /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public void FeedData(byte[] data, ref byte[] header, ref byte[] tailer)
         {
             if (data.Length == 0) return;
@@ -212,7 +222,7 @@ namespace Buffering
                 // gives start 2 and package [a,b], leaving [y].
                 int headerPos = FindSequence(_buffer, header);
                 int tailPos = FindSequence(_buffer, tailer);
-                if (headerPos >= 0 && tailPos > 0)
+                if (headerPos >= 0 && (tailPos > 0 || (tailPos == 0 && headerPos > 0)))
                 {
                     //分离出一条报文
                     bool found;
@@ -234,7 +244,7 @@ namespace Buffering
                         }
                         headerPos = FindSequence(_buffer, header);
                         tailPos = FindSequence(_buffer, tailer);
-                        found = (headerPos >= 0 && tailPos > 0);
+                        found = (headerPos >= 0 && (tailPos > 0 || (tailPos == 0 && headerPos > 0)));
                     } while (found);
                 }
                 //如果没有找到完整的报文，而是找到了头，将包头之前的数据清除
