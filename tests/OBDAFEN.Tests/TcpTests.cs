@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Windows.Forms;
@@ -107,6 +108,84 @@ namespace OBDAFEN.Tests
                 Assert.True(Host.Pump(() => server.ConnectedEndPoints.Count == 1));
                 Host.Idle(300);
                 Assert.Equal("", server.Get(server.ConnectedEndPoints[0]));
+            }
+        }
+
+        [Fact]
+        public void ServersStartAndStopOnlyTheirOwnPorts()
+        {
+            int port1 = Host.FreeTcpPort(), port2 = Host.FreeTcpPort();
+            var first = Host.TcpServer(port1);
+            var second = Host.TcpServer(port2);
+            var taken = Host.TcpServer(port2);
+            using (Host.Show(first, second, taken))
+            {
+                Assert.True(first.Start());
+                Assert.True(second.Start());
+                // The port is in use, so nothing of this one listens.
+                Assert.False(taken.Start());
+                Assert.False(taken.IsStarted());
+
+                first.Stop();
+                using (var sock = new TcpClient())
+                    Assert.Throws<SocketException>(() => sock.Connect("127.0.0.1", port1));
+                using (var sock = new TcpClient())
+                    sock.Connect("127.0.0.1", port2);
+            }
+        }
+
+        [Fact]
+        public void ServerShowsEachSentMessageAndReachesAReconnectedClient()
+        {
+            int port = Host.FreeTcpPort();
+            var server = Host.TcpServer(port);
+            server.ShowTransContents = true;
+            using (Host.Show(server))
+            {
+                Assert.True(server.Start());
+                var local = new IPEndPoint(IPAddress.Loopback, Host.FreeTcpPort());
+                string ep = local.ToString();
+                using (var old = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                {
+                    old.Bind(local);
+                    old.Connect("127.0.0.1", port);
+                    Assert.True(Host.Pump(() => server.ConnectedEndPoints.Contains(ep)));
+
+                    // Queued together, each message is shown as itself in the sent list.
+                    server.Set(ep, "a");
+                    server.Set(ep, "b");
+                    server.Set(ep, "c");
+                    var sent = Host.Part<ListBox>(server, "lsbSent");
+                    Assert.True(Host.Pump(() => sent.Items.Count == 3));
+                    Assert.Equal(new[] { "a", "b", "c" }, Host.Lines(sent));
+                    old.LingerState = new LingerOption(true, 0);
+                }
+
+                // The same end point connects again: messages go to the new connection.
+                using (var again = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                {
+                    again.Bind(local);
+                    again.Connect("127.0.0.1", port);
+                    Host.Idle(300);
+                    Assert.True(server.Set(ep, "x"));
+                    again.ReceiveTimeout = 2000;
+                    var buffer = new byte[16];
+                    Assert.Equal("x", Encoding.ASCII.GetString(buffer, 0, again.Receive(buffer)));
+                }
+            }
+        }
+
+        [Fact]
+        public void ServerListShowsTheLocalAddressInUse()
+        {
+            var server = Host.TcpServer(Host.FreeTcpPort());
+            using (Host.Show(server))
+            {
+                var list = Host.Part<ComboBox>(server, "cbLocalIp");
+                Assert.Equal("127.0.0.1", list.SelectedItem);
+                string other = server.LocalIpAddrs.Split(',')[0];
+                server.LocalUsingIpAddr = other;
+                Assert.Equal(other, list.SelectedItem);
             }
         }
     }

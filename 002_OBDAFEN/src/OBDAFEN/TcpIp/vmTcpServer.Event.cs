@@ -40,7 +40,7 @@ namespace OBDAFEN.TcpIp
                 cbLocalIp.SelectedIndex = 0;
             else
             {
-                cbLocalIp.SelectedValue = localNetworkAddress;
+                cbLocalIp.SelectedItem = localNetworkAddress;
             }
 
             UpdateConfigView();
@@ -67,23 +67,23 @@ namespace OBDAFEN.TcpIp
             if ( this.collapseButton.Contains( this.cursorPoint ) )
             {
                 if ( this.collapsedHeight == 0 )
-                    e.Graphics.FillRectangle( new SolidBrush( Color.Green ) , this.collapseButton );
+                    e.Graphics.FillRectangle( Brushes.Green , this.collapseButton );
                 else
                 {
                     Rectangle rc = this.collapseButton;
                     rc.Inflate( 0 , -3 );
-                    e.Graphics.FillRectangle( new SolidBrush( Color.Green ) , rc );
+                    e.Graphics.FillRectangle( Brushes.Green , rc );
                 }
             }
             else
             {
                 if ( this.collapsedHeight == 0 )
-                    e.Graphics.FillRectangle( new SolidBrush( Color.DarkGoldenrod ) , this.collapseButton );
+                    e.Graphics.FillRectangle( Brushes.DarkGoldenrod , this.collapseButton );
                 else
                 {
                     Rectangle rc = this.collapseButton;
                     rc.Inflate( 0 , -3 );
-                    e.Graphics.FillRectangle( new SolidBrush( Color.DarkGoldenrod ) , rc );
+                    e.Graphics.FillRectangle( Brushes.DarkGoldenrod , rc );
                 }
             }
         }

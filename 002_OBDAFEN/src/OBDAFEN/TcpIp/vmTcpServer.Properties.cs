@@ -60,7 +60,7 @@ namespace OBDAFEN.TcpIp
                 {
                     localNetworkAddress = value;
                     if ( IsHandleCreated )
-                        cbLocalIp.SelectedValue = localNetworkAddress;
+                        cbLocalIp.SelectedItem = localNetworkAddress;
                 }
                 else
                     ErrMsg = "本机无此Ip地址";

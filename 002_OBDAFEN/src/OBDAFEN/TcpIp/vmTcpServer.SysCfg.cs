@@ -139,7 +139,6 @@ namespace OBDAFEN.TcpIp
         /// </summary>
         private void AsyncSendBufferData()
         {
-            string str = "";
             while ( true )
             {
                 // Each pass sleeps 20 ms first and then checks for cancellation, so Stop waits
@@ -184,11 +183,14 @@ namespace OBDAFEN.TcpIp
                                 packData.AddRange( tail );
 
                             // epInfos is keyed by channel Id, the same key Set queues under.
-                            var info = epInfos[toEp];
+                            EpInfo info;
+                            lock ( epInfos )
+                                info = epInfos[toEp];
                             info.Channel.Send( packData.ToArray() );
 
-                            // The sent list and the log show the message without head and tail.
-                            str = bHexShow ? OBDAFEN.PubVarFuncs.vmPubVarFuncs.BytesToHexString( bytes , true ) : System.Text.Encoding.Default.GetString( bytes );
+                            // The sent list and the log show the message without head and tail. str
+                            // is this message's own, as the posted callback runs later.
+                            string str = bHexShow ? OBDAFEN.PubVarFuncs.vmPubVarFuncs.BytesToHexString( bytes , true ) : System.Text.Encoding.Default.GetString( bytes );
                             if ( this.IsHandleCreated && bShowTransContents )
                                 this.BeginInvoke( new Action( () =>
                                 {
@@ -202,7 +204,8 @@ namespace OBDAFEN.TcpIp
                             LogMsg( "to: " + toEp + " - " + str );
                         }
                         // Stamped once per endpoint, after its queue is drained.
-                        epInfos[toEp].sentTime = DateTime.Now;
+                        lock ( epInfos )
+                            epInfos[toEp].sentTime = DateTime.Now;
                     }
                 }
                 catch ( Exception ex )
@@ -369,13 +372,14 @@ namespace OBDAFEN.TcpIp
                         i = cbClient.Items.Add( tcpServerSender.Id );
                     cbClient.SelectedIndex = i;
                 } ) );
-            // The idle handler is hooked only when the Id is new, so a repeated accept for the
-            // same Id adds no second subscription.
-            if ( !epInfos.ContainsKey( tcpServerSender.Id ) )
-            {
-                tcpServerSender.onNoDataRead += new IL.TcpCommunicationLib.TcpChannelEventHandler<IL.TcpCommunicationLib.TcpChannelNotifyEventArgs>( TcpServer_OnNoDataRead );
-                epInfos.Add( tcpServerSender.Id , new EpInfo( tcpServerSender ) );
-            }
+            // The idle handler is hooked only when the Id is new or comes with a new channel (a
+            // reconnect), so a repeated accept of the same channel adds no second subscription.
+            lock ( epInfos )
+                if ( !epInfos.ContainsKey( tcpServerSender.Id ) || epInfos[tcpServerSender.Id].Channel != tcpServerSender )
+                {
+                    tcpServerSender.onNoDataRead += new IL.TcpCommunicationLib.TcpChannelEventHandler<IL.TcpCommunicationLib.TcpChannelNotifyEventArgs>( TcpServer_OnNoDataRead );
+                    epInfos[tcpServerSender.Id] = new EpInfo( tcpServerSender );
+                }
         }
 
         /// <summary>
@@ -481,6 +485,7 @@ namespace OBDAFEN.TcpIp
                 lbStatus.Text = "服务未启动";
             }
 
+            cbClient.Items.Clear();
             foreach ( var item in epInfos )
                 cbClient.Items.Add( item.Key );
             tabPage2.Refresh();

@@ -41,11 +41,6 @@ namespace OBDAFEN.TcpIp
             licenseCountdown = 0;
         }
 
-        static vmTcpServer()
-        {
-            listenPort = 0;
-        }
-
         #endregion 构造函数        
     }
 }

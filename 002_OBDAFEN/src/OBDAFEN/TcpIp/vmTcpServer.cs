@@ -55,7 +55,7 @@ namespace OBDAFEN.TcpIp
         /// <summary>
         /// 当前监听的端口
         /// </summary>
-        private static int listenPort;
+        private int listenPort;
 
         /// <summary>
         /// 接收事件处理程序存储器
@@ -240,6 +240,12 @@ namespace OBDAFEN.TcpIp
 
             if ( Start( localNetworkAddress ) )
                 bStart = true;
+            else
+            {
+                // Nothing listens, so the sender thread just started is ended as Stop ends it.
+                asyncSendThreadToken.Cancel();
+                cancelAsyncSendThreadEvent.WaitOne();
+            }
 
             return bStart;
         }
@@ -255,8 +261,8 @@ namespace OBDAFEN.TcpIp
             // of this control in the process.
             IL.TcpCommunicationLib.TcpChannel.LocalHost = IpAddr;
 
-            // listenPort and the three handler fields are static: the last instance to start
-            // overwrites them, and Stop on any instance stops the port stored here.
+            // The three handler fields are static, so the last instance to start overwrites them;
+            // listenPort is this instance's, so Stop stops the port this instance started.
             listenPort = port;
             receivedEventHandler = TcpServer_OnReceive;
             acceptedEventHandler = TcpServer_OnAccepted;
@@ -269,6 +275,10 @@ namespace OBDAFEN.TcpIp
             catch ( Exception ex )
             {
                 Console.WriteLine( ex.Message );
+                // Nothing of this instance listens on the port, so Stop must not close it.
+                listenPort = 0;
+                ErrMsg = ex.Message;
+                return false;
             }
 
             bytesCacheQueue.Clear();
@@ -301,7 +311,6 @@ namespace OBDAFEN.TcpIp
             //close all net connections
             foreach ( var connect in epInfos )            
                 connect.Value.Channel.Close();
-            // Uses the static listenPort, which belongs to whichever instance started last.
             IL.TcpCommunicationLib.TcpServer.StopAcceptSubscribersOnPort( listenPort );
 
             if ( this.IsHandleCreated )
@@ -389,8 +398,10 @@ namespace OBDAFEN.TcpIp
         {
             // Connections in epInfos are kept. Framers are recreated on the next receive, and
             // queues on the next Set.
-            bytesCacheQueue.Clear();
-            espAcceptDatas.Clear();
+            lock ( bytesCacheQueue )
+                bytesCacheQueue.Clear();
+            lock ( espAcceptDatas )
+                espAcceptDatas.Clear();
         }
 
         /// <summary>
@@ -529,10 +540,13 @@ namespace OBDAFEN.TcpIp
                 return false;
             }
 
-            if ( !bytesCacheQueue.ContainsKey( ep1 ) )
-                bytesCacheQueue.Add( ep1 , new Queue<byte[]>() );
+            lock ( bytesCacheQueue )
+            {
+                if ( !bytesCacheQueue.ContainsKey( ep1 ) )
+                    bytesCacheQueue.Add( ep1 , new Queue<byte[]>() );
 
-            bytesCacheQueue[ep1].Enqueue( data );
+                bytesCacheQueue[ep1].Enqueue( data );
+            }
             return true;
         }
 
@@ -607,7 +621,7 @@ namespace OBDAFEN.TcpIp
 
             e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
             e.Graphics.FillEllipse( pb , rect );
-            e.Graphics.DrawEllipse( new Pen( Color.DarkGray ) , rect );
+            e.Graphics.DrawEllipse( Pens.DarkGray , rect );
 
             p.Dispose();
             pb.Dispose();
@@ -723,7 +737,7 @@ namespace OBDAFEN.TcpIp
         /// <param name="e"></param>
         private void WriteChannelLog( string readStatus , IL.TcpCommunicationLib.TcpChannel tcpServerSender , IL.TcpCommunicationLib.TcpChannelNotifyEventArgs e )
         {
-            Console.WriteLine( "tcpServerSender:{0},读取:{1},{2}" , tcpServerSender.Id , readStatus , e.Data , e.Ex );
+            Console.WriteLine( "tcpServerSender:{0},读取:{1},{2},{3}" , tcpServerSender.Id , readStatus , e.Data , e.Ex );
         }
 
         /// <summary>
