@@ -1,6 +1,9 @@
 using System.Collections.Generic;
+using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using OBDAFEN.TcpIp;
 using Xunit;
@@ -107,6 +110,34 @@ namespace OBDAFEN.Tests
                 Assert.True(Host.Pump(() => server.ConnectedEndPoints.Count == 1));
                 Host.Idle(300);
                 Assert.Equal("", server.Get(server.ConnectedEndPoints[0]));
+            }
+        }
+
+        [Fact]
+        public void AutoRecoverEndsTheDroppedLinksSendThread()
+        {
+            int port = Host.FreeTcpPort();
+            var listener = new TcpListener(IPAddress.Loopback, port);
+            var client = Host.TcpClient("127.0.0.1", port);
+            client.AutoRecover = true;
+            var sender = typeof(vmTcpClient).GetField("m_ChkThread", BindingFlags.Instance | BindingFlags.NonPublic);
+            listener.Start();
+            try
+            {
+                using (Host.Show(client))
+                {
+                    Assert.True(client.Start());
+                    var old = (Thread)sender.GetValue(client);
+                    // The server drops the link; nobody calls Stop, and the monitor reconnects (~3 s).
+                    listener.AcceptSocket().Close();
+                    Assert.True(Host.Pump(() => sender.GetValue(client) != old && client.IsConnected(), 10000));
+                    Assert.True(Host.Pump(() => !old.IsAlive, 1000));
+                    client.Stop();
+                }
+            }
+            finally
+            {
+                listener.Stop();
             }
         }
     }

@@ -418,6 +418,15 @@ namespace OBDAFEN.TcpIp
 
 			if (this.Ping() < 0) return false;
 
+			// A link that dropped without Stop still has its send thread and client: both are
+			// ended here, so only one send thread ever runs.
+			if (m_ChkThread != null && m_ChkThread.IsAlive)
+			{
+				m_Cancel.Cancel();
+				m_Event.WaitOne(); // Waits for m_ChkThread to finish running.
+			}
+			if (m_TcpClient != null) m_TcpClient.Close();
+
 			OnReceiveHandler = OnDataReceived;
 			m_TcpClient = new TcpClient(OnReceiveHandler, portstr, m_ChannelTimeout, m_ConnRetries, retryCount, m_IdleTime,5, 131072, 131072);
 			HookChannelEvents(this.m_TcpClient);
