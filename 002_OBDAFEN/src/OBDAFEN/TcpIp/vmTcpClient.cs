@@ -434,7 +434,7 @@ namespace OBDAFEN.TcpIp
 			{
 				// Messages queued and frames buffered from an earlier connection are dropped, so
 				// the new session starts empty.
-				if(m_SendQueue!=null)m_SendQueue.Clear();
+				if(m_SendQueue!=null) lock (m_SendQueue) m_SendQueue.Clear();
 				if(m_Framer!=null) m_Framer.Reset ();
 				
 				// A cancelled CancellationTokenSource stays cancelled. Without a new one, the new
@@ -564,7 +564,7 @@ namespace OBDAFEN.TcpIp
 			// Text is encoded with Encoding.Default. While not connected, the data is not queued
 			// and only a log line is written.
 			var bytes = Encoding.Default.GetBytes(data);
-			m_SendQueue.Enqueue(bytes);
+			lock (m_SendQueue) m_SendQueue.Enqueue(bytes);
 		}
 		public void Set(byte[] data)
 		{
@@ -572,7 +572,7 @@ namespace OBDAFEN.TcpIp
             {
                LogMsgShow(StringTable.GetString(368)); return;
             }
-            m_SendQueue.Enqueue(data);
+            lock (m_SendQueue) m_SendQueue.Enqueue(data);
 		}
 		/// <summary>
 		/// Returns -1 when the host is unreachable, otherwise the value reported by IsNetGood. The
@@ -997,7 +997,6 @@ namespace OBDAFEN.TcpIp
 		
 		private void SendThreadProc()
 		{
-			string str1 = "";
 			while (true)
 			{
                 var tok1 = m_Cancel.Token;
@@ -1015,14 +1014,21 @@ namespace OBDAFEN.TcpIp
 					if (m_CloseReloadTime >=0) Application.Exit();
 				}
 				// An empty queue just loops back. The cancel token is checked about every 20 ms.
-				if (m_SendQueue.Count() == 0 ) continue;
-
-				var bufferOut = m_SendQueue.Dequeue();	//bufferOut是真正要发送的数据
+				// The lock pairs with Set and ClearSendQueue, which change the queue from other
+				// threads.
+				byte[] bufferOut;
+				lock (m_SendQueue)
+				{
+					if (m_SendQueue.Count() == 0 ) continue;
+					bufferOut = m_SendQueue.Dequeue();	//bufferOut是真正要发送的数据
+				}
 				//添加命令头和命令尾
 				var commands = bufferOut.ToList();
 				if(m_HeadBytes.Length != 0) commands.InsertRange(0,m_HeadBytes);
 				if(m_TailBytes.Length != 0) commands.AddRange(m_TailBytes);
 				m_TcpClient.Send(commands.ToArray ());
+				// A new str1 on each pass, so each posted delegate shows its own message.
+				string str1;
 				if (m_IsHex) str1 = vmPubVarFuncs.BytesToHexString(bufferOut,true);
 				else str1 = Encoding.Default.GetString(commands.ToArray ());
 				if(this.IsHandleCreated) this.BeginInvoke((Action)delegate() 
