@@ -32,7 +32,7 @@ namespace OBDAFEN.TcpIp
 		bool m_AutoPing=false;	//是否自动检测通信
 		bool m_IsHex = false;	//是否是Hex
 		string m_IpAddr = StringTable.GetString(280);
-		int m_PortNr = 912815;	//端口号
+		int m_PortNr = 30000;	//端口号
 		int m_IdleTime=-1;
 		bool m_SaveToLogFile = false;	//是否保存到日志文件
 		bool m_LogToMsgForm = false;	//是否显示日志
@@ -42,6 +42,7 @@ namespace OBDAFEN.TcpIp
 		int m_ChannelTimeout = -1;
 		int m_ConnRetries=-1;	//连接重试次数
 		int m_FrameTimeout = 100;
+		DateTime m_LastDataTime = DateTime.Now;	//最近收到数据的时间
 #pragma warning disable  IDE0044
 		Rectangle m_Rect;
 		Point m_cursorPoint;
@@ -203,15 +204,10 @@ namespace OBDAFEN.TcpIp
 			get { return m_IdleTime; }
 			set 
 			{ 
+				// Only the field changes: tbxIdleTimeout is the frame timeout box (ms), not this
+				// connection idle time.
 				var val = value;
 				m_IdleTime = val;
-				if (IsHandleCreated)
-				{
-					// Writing this text box fires tbxIdleTimeout_TextChanged, which stores the
-					// value in m_FrameTimeout. So once the handle exists, setting IdleTime also
-					// sets the frame timeout.
-					BeginInvoke((Action)delegate() { tbxIdleTimeout.Text = val.ToString(); }); 
-				}
 			}
 		}
 
@@ -616,6 +612,7 @@ namespace OBDAFEN.TcpIp
         {
             if (!o.AreBytesAvailable)   //如果没有字节需要读取
                 return;     //直接返回
+            m_LastDataTime = DateTime.Now;
             var  byData= o.BtsReceived;
 			string ep = e.RemoteEP.ToString();
 			// The framer is created on the first data received, with the remote endpoint and the
@@ -694,7 +691,7 @@ namespace OBDAFEN.TcpIp
                 (float)rect.Top + rect.Height / 2);
             o.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
             o.Graphics.FillEllipse(pthGrBrush, rect);
-            o.Graphics.DrawEllipse(new Pen(Color.DarkGray), rect);
+            using (var pen = new Pen(Color.DarkGray)) o.Graphics.DrawEllipse(pen, rect);
             path.Dispose();
             pthGrBrush.Dispose();
 		}
@@ -1182,25 +1179,25 @@ namespace OBDAFEN.TcpIp
 		{
 			if (m_Rect.Contains(m_cursorPoint))
 			{
-				if(m_Collapse==0) e.Graphics.FillRectangle(new SolidBrush(Color.Green), m_Rect);
+				if(m_Collapse==0) using (var brush = new SolidBrush(Color.Green)) e.Graphics.FillRectangle(brush, m_Rect);
 				else
 				{
 					var r2 = m_Rect;
 					// When collapsed, the button is drawn as a bar: height 10 - 6 = 4, moved down
 					// 3 px.
 					r2.Inflate(0, -3);
-					e.Graphics.FillRectangle(new SolidBrush(Color.Green ), r2);
+					using (var brush = new SolidBrush(Color.Green )) e.Graphics.FillRectangle(brush, r2);
 
 				}
 			}
 			else
 			{
-				if(m_Collapse==0) e.Graphics.FillRectangle(new SolidBrush(Color.DarkGoldenrod) , m_Rect);
+				if(m_Collapse==0) using (var brush = new SolidBrush(Color.DarkGoldenrod)) e.Graphics.FillRectangle(brush, m_Rect);
 				else
 				{
 					var r2 = m_Rect;
 					r2.Inflate(0, -3);
-					e.Graphics.FillRectangle(new SolidBrush(Color.DarkGoldenrod), r2);
+					using (var brush = new SolidBrush(Color.DarkGoldenrod)) e.Graphics.FillRectangle(brush, r2);
 
 				}
 
@@ -1227,7 +1224,6 @@ namespace OBDAFEN.TcpIp
 		/// </summary>
 		private void MonitorThreadProc()
 		{
-			var lasttime = DateTime.Now;
 			var rtyCnt = 60;
 			while (true)
 			{
@@ -1246,7 +1242,7 @@ namespace OBDAFEN.TcpIp
 					rtyCnt = 60 ;
 					// Skips the check while the last-data time is under 3 s old, or when
 					// AutoRecover is off.
-					if((DateTime.Now - lasttime).TotalMilliseconds < 3000 || m_AutoRecover==false ) continue;	//最近三秒内收到数据,暂停检测
+					if((DateTime.Now - m_LastDataTime).TotalMilliseconds < 3000 || m_AutoRecover==false ) continue;	//最近三秒内收到数据,暂停检测
 					int ms  = Ping();
 					// An unreachable host closes the link. A reachable host with no connection
 					// opens a new one. Both calls run on this worker thread, and their UI changes
