@@ -95,5 +95,17 @@ namespace OBDAFEN.Tests
                 Assert.Equal(new[] { bEp }, server.ConnectedEndPoints);
             }
         }
+
+        [Fact]
+        public void ClientStartsWithDefaultRemotePort()
+        {
+            // RemotePortNum left at its default, as a host that only sets the address does.
+            var client = new vmUdpClient { Name = Host.UniqueName("udpClient"), LogFilePath = Host.NewTempDir(), IpAddr = "127.0.0.1" };
+            using (Host.Show(client))
+            {
+                Assert.True(client.Start());
+                Assert.True(client.IsStarted);
+            }
+        }
     }
 }

@@ -34,7 +34,7 @@ namespace OBDAFEN.TcpIp
         bool _bShowPing = false;
         bool _bShowDataHex = false;
         string _strDeviceAddr = "172.22.7.17";
-        int m_iPortNum = 912815;
+        int m_iPortNum = 30000;
         int m_iMDobjectid = -1;
         bool _bSaveToLogFile = false;
         bool _bEnableLog = false;
