@@ -361,7 +361,8 @@ namespace OBDAFEN.TcpIp
 
             //如果原队列存在，则清空。
             if (myDataQueue != null)
-                myDataQueue.Clear();
+                lock (myDataQueue)
+                    myDataQueue.Clear();
             // Data left from the previous session is dropped, so it is neither sent nor returned
             // by Get.
             if (myTrans != null)
@@ -545,7 +546,8 @@ namespace OBDAFEN.TcpIp
             // Encoding.Default is the system ANSI code page. Get decodes with the same encoding,
             // so both ends of a text exchange must share it.
             byte[] sendData = System.Text.Encoding.Default.GetBytes(data);
-            myDataQueue.Enqueue(sendData);
+            lock (myDataQueue)
+                myDataQueue.Enqueue(sendData);
         }
         /// <summary>
         /// 将对象加入发送队列
@@ -558,7 +560,8 @@ namespace OBDAFEN.TcpIp
                 recvedMsg("请先启动服务端通讯端口");
                 return;
             }
-            myDataQueue.Enqueue(data);
+            lock (myDataQueue)
+                myDataQueue.Enqueue(data);
         }
         /// <summary>
         /// 测试与发送端的网络连接是否良好
@@ -1063,11 +1066,16 @@ namespace OBDAFEN.TcpIp
                 }
                 else
                 {
-                    if (myDataQueue.Count == 0)
-                        continue;
                     byte[] data;
                     List<byte> sendData;
-                    data = myDataQueue.Dequeue();
+                    // The lock is shared with Set and Clear, so the queue is never changed while
+                    // it is counted and dequeued here.
+                    lock (myDataQueue)
+                    {
+                        if (myDataQueue.Count == 0)
+                            continue;
+                        data = myDataQueue.Dequeue();
+                    }
                     sendData = data.ToList();
                     // The markers are added only to the copy that goes on the wire. For example,
                     // "AB" with STX and CR+LF is sent as 02 41 42 0D 0A.
