@@ -406,9 +406,10 @@ namespace OBDAFEN.TcpIp
             if (SendThread != null && SendThread.IsAlive)
             {
                 CancelSendThread.Cancel();
-                // This blocks until the send thread signals that it has exited, so the loop never
-                // sends on the client that is closed below.
-                threadEndedEvent.WaitOne();
+                // This blocks until the send thread has exited, so the loop never sends on the
+                // client that is closed below. Join, unlike the one signal of threadEndedEvent,
+                // also releases a second Stop made at the same time from the ping thread.
+                SendThread.Join();
             }
 
             Timer1.Stop();
@@ -426,18 +427,18 @@ namespace OBDAFEN.TcpIp
         //强行关闭服务，不进行清理工作
         void StopForceful()
         {
-            // StopForceful waits for the send and ping threads to signal the shared event, then
-            // closes the socket. Dispose calls it.
+            // StopForceful waits for the send and ping threads to end, then closes the socket.
+            // Dispose calls it.
             Console.WriteLine(this.Name + "主动关闭服务");
             if (SendThread != null && SendThread.IsAlive)
             {
                 CancelSendThread.Cancel();
-                threadEndedEvent.WaitOne();
+                SendThread.Join();
             }
             if (PingThread != null && PingThread.IsAlive)
             {
                 CancelPingThread.Cancel();
-                threadEndedEvent.WaitOne();
+                PingThread.Join();
             }
 
             Timer1.Stop();
@@ -1049,8 +1050,8 @@ namespace OBDAFEN.TcpIp
             FNSS.Save(filepath);
         }
         /// <summary>
-        /// The send loop sets threadEndedEvent when it exits, and Stop and StopForceful wait for
-        /// that signal.
+        /// The send loop sets threadEndedEvent when it exits. Stop and StopForceful join the
+        /// thread instead of waiting for that signal, which would release only one of them.
         /// </summary>
         private void SendThreadProc()
         {
