@@ -355,6 +355,8 @@ namespace OBDAFEN.TcpIp
             }
             catch (Exception ex)
             {
+                // A port bound before Connect failed is freed again.
+                myUdpClient.Close();
                 recvedMsg(ex.ToString());
                 return false;
             }
@@ -621,8 +623,9 @@ namespace OBDAFEN.TcpIp
                 myUdpClient.BeginReceive(new AsyncCallback(recv), res.AsyncState);
 
                 //数据解码
+                // Two first datagrams handled at once keep the same framer.
                 if (myTrans == null)
-                    myTrans = new UdpStreamFramer(this, IpAddr, m_iInterval);
+                    Interlocked.CompareExchange(ref myTrans, new UdpStreamFramer(this, IpAddr, m_iInterval), null);
                 // The framer is created on the first datagram, with the address and interval
                 // current at that moment. Later changes to IpAddr or the interval do not reach it.
                 // The lock is shared with Get and Clear.
@@ -710,7 +713,7 @@ namespace OBDAFEN.TcpIp
 
             e.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
             e.Graphics.FillEllipse(lgb, myRectangle);
-            e.Graphics.DrawEllipse(new Pen(Color.DarkGray), myRectangle);
+            using (Pen pen = new Pen(Color.DarkGray)) e.Graphics.DrawEllipse(pen, myRectangle);
             p.Dispose();
             lgb.Dispose();
         }
@@ -1257,25 +1260,25 @@ namespace OBDAFEN.TcpIp
             if (collapseButon.Contains(curPoint))
             {
                 if (_CollapseHeight == 0)
-                    e.Graphics.FillRectangle(new SolidBrush(Color.Green), collapseButon);
+                    using (SolidBrush brush = new SolidBrush(Color.Green)) e.Graphics.FillRectangle(brush, collapseButon);
                 else
                 {
                     Rectangle tmp = collapseButon;
                     // In the collapsed state a flat bar is drawn: Inflate(0, -3) turns 10×10 into
                     // 10×4.
                     tmp.Inflate(0, -3);
-                    e.Graphics.FillRectangle(new SolidBrush(Color.Green), tmp);
+                    using (SolidBrush brush = new SolidBrush(Color.Green)) e.Graphics.FillRectangle(brush, tmp);
                 }
             }
             else
             {
                 if (_CollapseHeight == 0)
-                    e.Graphics.FillRectangle(new SolidBrush(Color.DarkGoldenrod), collapseButon);
+                    using (SolidBrush brush = new SolidBrush(Color.DarkGoldenrod)) e.Graphics.FillRectangle(brush, collapseButon);
                 else
                 {
                     Rectangle tmp = collapseButon;
                     tmp.Inflate(0, -3);
-                    e.Graphics.FillRectangle(new SolidBrush(Color.DarkGoldenrod), tmp);
+                    using (SolidBrush brush = new SolidBrush(Color.DarkGoldenrod)) e.Graphics.FillRectangle(brush, tmp);
                 }
             }
         }
