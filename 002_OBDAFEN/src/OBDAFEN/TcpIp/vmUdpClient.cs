@@ -34,7 +34,7 @@ namespace OBDAFEN.TcpIp
         bool _bShowPing = false;
         bool _bShowDataHex = false;
         string _strDeviceAddr = "172.22.7.17";
-        int m_iPortNum = 912815;
+        int m_iPortNum = 30000;
         int m_iMDobjectid = -1;
         bool _bSaveToLogFile = false;
         bool _bEnableLog = false;
@@ -355,13 +355,16 @@ namespace OBDAFEN.TcpIp
             }
             catch (Exception ex)
             {
+                // A port bound before Connect failed is freed again.
+                myUdpClient.Close();
                 recvedMsg(ex.ToString());
                 return false;
             }
 
             //如果原队列存在，则清空。
             if (myDataQueue != null)
-                myDataQueue.Clear();
+                lock (myDataQueue)
+                    myDataQueue.Clear();
             // Data left from the previous session is dropped, so it is neither sent nor returned
             // by Get.
             if (myTrans != null)
@@ -405,9 +408,10 @@ namespace OBDAFEN.TcpIp
             if (SendThread != null && SendThread.IsAlive)
             {
                 CancelSendThread.Cancel();
-                // This blocks until the send thread signals that it has exited, so the loop never
-                // sends on the client that is closed below.
-                threadEndedEvent.WaitOne();
+                // This blocks until the send thread has exited, so the loop never sends on the
+                // client that is closed below. Join, unlike the one signal of threadEndedEvent,
+                // also releases a second Stop made at the same time from the ping thread.
+                SendThread.Join();
             }
 
             Timer1.Stop();
@@ -425,18 +429,18 @@ namespace OBDAFEN.TcpIp
         //强行关闭服务，不进行清理工作
         void StopForceful()
         {
-            // StopForceful waits for the send and ping threads to signal the shared event, then
-            // closes the socket. Dispose calls it.
+            // StopForceful waits for the send and ping threads to end, then closes the socket.
+            // Dispose calls it.
             Console.WriteLine(this.Name + "主动关闭服务");
             if (SendThread != null && SendThread.IsAlive)
             {
                 CancelSendThread.Cancel();
-                threadEndedEvent.WaitOne();
+                SendThread.Join();
             }
             if (PingThread != null && PingThread.IsAlive)
             {
                 CancelPingThread.Cancel();
-                threadEndedEvent.WaitOne();
+                PingThread.Join();
             }
 
             Timer1.Stop();
@@ -545,7 +549,8 @@ namespace OBDAFEN.TcpIp
             // Encoding.Default is the system ANSI code page. Get decodes with the same encoding,
             // so both ends of a text exchange must share it.
             byte[] sendData = System.Text.Encoding.Default.GetBytes(data);
-            myDataQueue.Enqueue(sendData);
+            lock (myDataQueue)
+                myDataQueue.Enqueue(sendData);
         }
         /// <summary>
         /// 将对象加入发送队列
@@ -558,7 +563,8 @@ namespace OBDAFEN.TcpIp
                 recvedMsg("请先启动服务端通讯端口");
                 return;
             }
-            myDataQueue.Enqueue(data);
+            lock (myDataQueue)
+                myDataQueue.Enqueue(data);
         }
         /// <summary>
         /// 测试与发送端的网络连接是否良好
@@ -617,8 +623,9 @@ namespace OBDAFEN.TcpIp
                 myUdpClient.BeginReceive(new AsyncCallback(recv), res.AsyncState);
 
                 //数据解码
+                // Two first datagrams handled at once keep the same framer.
                 if (myTrans == null)
-                    myTrans = new UdpStreamFramer(this, IpAddr, m_iInterval);
+                    Interlocked.CompareExchange(ref myTrans, new UdpStreamFramer(this, IpAddr, m_iInterval), null);
                 // The framer is created on the first datagram, with the address and interval
                 // current at that moment. Later changes to IpAddr or the interval do not reach it.
                 // The lock is shared with Get and Clear.
@@ -706,7 +713,7 @@ namespace OBDAFEN.TcpIp
 
             e.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
             e.Graphics.FillEllipse(lgb, myRectangle);
-            e.Graphics.DrawEllipse(new Pen(Color.DarkGray), myRectangle);
+            using (Pen pen = new Pen(Color.DarkGray)) e.Graphics.DrawEllipse(pen, myRectangle);
             p.Dispose();
             lgb.Dispose();
         }
@@ -1046,8 +1053,8 @@ namespace OBDAFEN.TcpIp
             FNSS.Save(filepath);
         }
         /// <summary>
-        /// The send loop sets threadEndedEvent when it exits, and Stop and StopForceful wait for
-        /// that signal.
+        /// The send loop sets threadEndedEvent when it exits. Stop and StopForceful join the
+        /// thread instead of waiting for that signal, which would release only one of them.
         /// </summary>
         private void SendThreadProc()
         {
@@ -1063,11 +1070,16 @@ namespace OBDAFEN.TcpIp
                 }
                 else
                 {
-                    if (myDataQueue.Count == 0)
-                        continue;
                     byte[] data;
                     List<byte> sendData;
-                    data = myDataQueue.Dequeue();
+                    // The lock is shared with Set and Clear, so the queue is never changed while
+                    // it is counted and dequeued here.
+                    lock (myDataQueue)
+                    {
+                        if (myDataQueue.Count == 0)
+                            continue;
+                        data = myDataQueue.Dequeue();
+                    }
                     sendData = data.ToList();
                     // The markers are added only to the copy that goes on the wire. For example,
                     // "AB" with STX and CR+LF is sent as 02 41 42 0D 0A.
@@ -1248,25 +1260,25 @@ namespace OBDAFEN.TcpIp
             if (collapseButon.Contains(curPoint))
             {
                 if (_CollapseHeight == 0)
-                    e.Graphics.FillRectangle(new SolidBrush(Color.Green), collapseButon);
+                    using (SolidBrush brush = new SolidBrush(Color.Green)) e.Graphics.FillRectangle(brush, collapseButon);
                 else
                 {
                     Rectangle tmp = collapseButon;
                     // In the collapsed state a flat bar is drawn: Inflate(0, -3) turns 10×10 into
                     // 10×4.
                     tmp.Inflate(0, -3);
-                    e.Graphics.FillRectangle(new SolidBrush(Color.Green), tmp);
+                    using (SolidBrush brush = new SolidBrush(Color.Green)) e.Graphics.FillRectangle(brush, tmp);
                 }
             }
             else
             {
                 if (_CollapseHeight == 0)
-                    e.Graphics.FillRectangle(new SolidBrush(Color.DarkGoldenrod), collapseButon);
+                    using (SolidBrush brush = new SolidBrush(Color.DarkGoldenrod)) e.Graphics.FillRectangle(brush, collapseButon);
                 else
                 {
                     Rectangle tmp = collapseButon;
                     tmp.Inflate(0, -3);
-                    e.Graphics.FillRectangle(new SolidBrush(Color.DarkGoldenrod), tmp);
+                    using (SolidBrush brush = new SolidBrush(Color.DarkGoldenrod)) e.Graphics.FillRectangle(brush, tmp);
                 }
             }
         }
