@@ -1,3 +1,5 @@
+using System.IO;
+using System.Net;
 using System.Net.Sockets;
 using System.Windows.Forms;
 using OBDAFEN.TcpIp;
@@ -93,6 +95,88 @@ namespace OBDAFEN.Tests
                 string bEp = b.Client.LocalEndPoint.ToString();
                 Assert.True(Host.Pump(() => server.ConnectedEndPoints.Contains(bEp)));
                 Assert.Equal(new[] { bEp }, server.ConnectedEndPoints);
+            }
+        }
+
+        [Fact]
+        public void ServerIdleTimeBoxHoldsIdleTime()
+        {
+            int port = Host.FreeUdpPort();
+            var server = Host.UdpServer(port);
+            server.IdleTime = 5;
+            using (Host.Show(server))
+            using (var peer = new UdpClient("127.0.0.1", port))
+            {
+                var box = Host.Part<TextBox>(server, "txtIdleTime");
+                Assert.Equal("5", box.Text);
+                box.Text = "-1";
+                Assert.Equal(-1, server.IdleTime);
+                // The framers keep their own timeout, so a datagram still becomes a package.
+                Assert.True(server.Start());
+                peer.Send(new byte[] { 0x41 }, 1);
+                Assert.Equal("A", Host.Next(() => server.Get("127.0.0.1")));
+            }
+        }
+
+        [Fact]
+        public void ServerSendsToExactEndPointsNotHeardFrom()
+        {
+            var server = Host.UdpServer(Host.FreeUdpPort());
+            using (Host.Show(server))
+            using (var peer = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+            {
+                Assert.True(server.Start());
+                // The peer has sent nothing, and its end point's text holds that of a shorter port.
+                string ep = peer.Client.LocalEndPoint.ToString();
+                Assert.True(server.Set(ep, new byte[] { 0x41 }));
+                Assert.True(server.Set(ep.Substring(0, ep.Length - 1), "B"));
+                Assert.True(server.Set(ep, "C"));
+                peer.Client.ReceiveTimeout = 2000;
+                IPEndPoint from = null;
+                Assert.Equal(new byte[] { 0x41 }, peer.Receive(ref from));
+                Assert.Equal(new byte[] { 0x43 }, peer.Receive(ref from));
+            }
+        }
+
+        [Fact]
+        public void ServerStartOnBusyPortLeavesNoSendThread()
+        {
+            int port = Host.FreeUdpPort();
+            var server = Host.UdpServer(port);
+            using (Host.Show(server))
+            using (var busy = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp) { ExclusiveAddressUse = true })
+            {
+                // Mono's UdpClient shares its port; an exclusive socket makes the bind fail.
+                busy.Bind(new IPEndPoint(IPAddress.Loopback, port));
+                Assert.False(server.Start());
+                // Queued data waits; no send thread is left to meet the missing socket.
+                Assert.True(server.Set("127.0.0.1:" + port, "x"));
+                Host.Idle(200);
+                Assert.Equal("", server.ErrMsg);
+            }
+        }
+
+        [Fact]
+        public void ServerXmlLoadKeepsOnlyTheTailBytesRead()
+        {
+            string xml = Path.Combine(Host.NewTempDir(), "cfg.xml");
+            var saved = Host.UdpServer(Host.FreeUdpPort());
+            var loaded = Host.UdpServer(1);
+            saved.PackageHeader = PackageHeader.STX;
+            saved.PackageTailer = PackageTailer.ETX;
+            using (Host.Show(saved, loaded))
+            using (var peer = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+            {
+                saved.SaveSysCfgToXML(xml);
+                // A two-byte header (CR LF), then the one-byte tail (ETX).
+                File.WriteAllText(xml, File.ReadAllText(xml).Replace(">02<", ">0D0A<"));
+                loaded.LoadSysCfgFromXML(xml);
+                Host.Idle(100);
+                Assert.True(loaded.Start());
+                Assert.True(loaded.Set(peer.Client.LocalEndPoint.ToString(), "A"));
+                peer.Client.ReceiveTimeout = 2000;
+                IPEndPoint from = null;
+                Assert.Equal(new byte[] { 13, 10, 0x41, 3 }, peer.Receive(ref from));
             }
         }
     }

@@ -136,8 +136,9 @@ namespace OBDAFEN.TcpIp
             get
             {
                 List<string> ret = new List<string>();
-                foreach (var x in activeEndPoints.Keys)
-                    ret.Add(x.ToString());
+                lock (activeEndPoints)
+                    foreach (var x in activeEndPoints.Keys)
+                        ret.Add(x.ToString());
                 return ret;
             }
         }
@@ -356,12 +357,18 @@ namespace OBDAFEN.TcpIp
             sendThread.Start();
             if (Start(localUsingIpAddr))
                 isStarted = true;
+            else
+            {
+                // Binding failed, so the send thread just started is stopped again, as Stop does.
+                cancelTokenSource.Cancel();
+                sendThreadStopped.WaitOne();
+            }
             return isStarted;
         }
         public bool Start(string localIpAddr)
         {
             IPAddress address = System.Net.IPAddress.Any;
-            System.Net.IPAddress.TryParse(localUsingIpAddr, out address);
+            System.Net.IPAddress.TryParse(localIpAddr, out address);
             IPEndPoint localEP = new System.Net.IPEndPoint(address, portNum);
             try
             {
@@ -499,14 +506,17 @@ namespace OBDAFEN.TcpIp
         public string Get(string ep)
         {
             string str = "";
-            foreach (var x in recvFramers)
+            lock (recvFramers)
             {
-                if ((!x.Key.ToString().Contains(ep)) ||
-                    (x.Value.PackageCount() == 0))
-                    continue;
-                byte[] data = x.Value.DequeuePackage();
-                str = Encoding.Default.GetString(data);
-                break;
+                foreach (var x in recvFramers)
+                {
+                    if ((!x.Key.ToString().Contains(ep)) ||
+                        (x.Value.PackageCount() == 0))
+                        continue;
+                    byte[] data = x.Value.DequeuePackage();
+                    str = Encoding.Default.GetString(data);
+                    break;
+                }
             }
             return str;
         }
@@ -572,8 +582,8 @@ namespace OBDAFEN.TcpIp
             IPEndPoint endPoint = new System.Net.IPEndPoint(ip, port);
             lock (sendQueues)
             {
-                // The existing queue is searched by substring of the key's text, as in Get.
-                Queue<byte[]> item = sendQueues.Where(x => x.Key.ToString().Contains(ep)).Select(x => x.Value).FirstOrDefault();
+                // The existing queue is searched by the exact endpoint, the key used below.
+                Queue<byte[]> item = sendQueues.Where(x => x.Key.Equals(endPoint)).Select(x => x.Value).FirstOrDefault();
                 if (item == null)
                     sendQueues.Add(endPoint, new Queue<byte[]>());
                 // Encoding.Default is the system ANSI code page, so non-ASCII text depends on the
@@ -618,10 +628,11 @@ namespace OBDAFEN.TcpIp
                 return false;
             }
             IPEndPoint endPoint = new System.Net.IPEndPoint(ip, port);
-            // First() throws InvalidOperationException when no active endpoint's text contains ep.
-            // This overload therefore queues only for endpoints that have already sent data or
-            // been sent to.
-            DateTime lastActiveTime = activeEndPoints.Where(x => x.Key.ToString().Contains(ep)).Select(x => x.Value).First();
+            // An endpoint that has not sent data yet gives the default time, and its data is queued
+            // as in the string overload.
+            DateTime lastActiveTime;
+            lock (activeEndPoints)
+                lastActiveTime = activeEndPoints.Where(x => x.Key.ToString().Contains(ep)).Select(x => x.Value).FirstOrDefault();
             lock (sendQueues)
             {
                 if (!sendQueues.ContainsKey(endPoint))
@@ -700,7 +711,8 @@ namespace OBDAFEN.TcpIp
             brush.CenterPoint = new PointF(rect.Left + rect.Width / 2, rect.Top + rect.Height / 2);
             e.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
             e.Graphics.FillEllipse(brush, rect);
-            e.Graphics.DrawEllipse(new Pen(Color.DarkGray), rect);
+            using (Pen pen = new Pen(Color.DarkGray))
+                e.Graphics.DrawEllipse(pen, rect);
             path.Dispose();
             brush.Dispose();
         }
@@ -865,34 +877,35 @@ namespace OBDAFEN.TcpIp
         }
         private void txtIdleTime_TextChanged(object sender, EventArgs e)
         {
-            // TryParse zeroes the field on failure, so this falls back to 100.
-            if (!int.TryParse(txtIdleTime.Text, out clientIdleTime))
-                clientIdleTime = 100;
+            // The box shows IdleTime. TryParse zeroes the field on failure, so this falls back to
+            // -1, which keeps every endpoint.
+            if (!int.TryParse(txtIdleTime.Text, out idleTime))
+                idleTime = -1;
         }
         private void vmUdpServer_Paint(object sender, PaintEventArgs e)
         {
             if (collapseButtonRect.Contains(mouseLocation))
             {
                 if (expandedHeight == 0)
-                    e.Graphics.FillRectangle(new SolidBrush(Color.Green), collapseButtonRect);
+                    using (SolidBrush brush = new SolidBrush(Color.Green)) e.Graphics.FillRectangle(brush, collapseButtonRect);
                 else
                 {
                     Rectangle rect = collapseButtonRect;
                     // Inflate(0, -3) takes 3 px off the top and the bottom, so the collapsed
                     // marker is 10×4.
                     rect.Inflate(0, -3);
-                    e.Graphics.FillRectangle(new SolidBrush(Color.Green), rect);
+                    using (SolidBrush brush = new SolidBrush(Color.Green)) e.Graphics.FillRectangle(brush, rect);
                 }
             }
             else
             {
                 if (expandedHeight == 0)
-                    e.Graphics.FillRectangle(new SolidBrush(Color.DarkGoldenrod), collapseButtonRect);
+                    using (SolidBrush brush = new SolidBrush(Color.DarkGoldenrod)) e.Graphics.FillRectangle(brush, collapseButtonRect);
                 else
                 {
                     Rectangle rect = collapseButtonRect;
                     rect.Inflate(0, -3);
-                    e.Graphics.FillRectangle(new SolidBrush(Color.DarkGoldenrod), rect);
+                    using (SolidBrush brush = new SolidBrush(Color.DarkGoldenrod)) e.Graphics.FillRectangle(brush, rect);
                 }
             }
         }
@@ -1013,7 +1026,11 @@ namespace OBDAFEN.TcpIp
                 byte[] data;
                 try
                 {
-                    foreach (KeyValuePair<IPEndPoint, Queue<byte[]>> x in sendQueues)
+                    // A copy taken under the lock is walked, so Set may add queues meanwhile.
+                    KeyValuePair<IPEndPoint, Queue<byte[]>>[] queues;
+                    lock (sendQueues)
+                        queues = sendQueues.ToArray();
+                    foreach (KeyValuePair<IPEndPoint, Queue<byte[]>> x in queues)
                     {
                         IPEndPoint ep = x.Key;
                         if (sendQueues[ep].Count() == 0)
@@ -1055,7 +1072,8 @@ namespace OBDAFEN.TcpIp
                         }
                         // This is reached only for endpoints whose queue had data in this pass. It
                         // records the last send time for that endpoint.
-                        activeEndPoints[ep] = DateTime.Now;//记录发送的时间
+                        lock (activeEndPoints)
+                            activeEndPoints[ep] = DateTime.Now;//记录发送的时间
                     }
                 }
                 catch (Exception ex)
@@ -1156,8 +1174,8 @@ namespace OBDAFEN.TcpIp
                 byte[] data = client.EndReceive(ar, ref remoteEP);
                 // The receive is re-armed right after EndReceive and before any framing or UI
                 // work, so the next datagram can be taken while this one is handled. Reception
-                // goes on only while each callback re-arms. An exception thrown before this line
-                // ends the chain until Start runs again.
+                // goes on only while each callback re-arms. When EndReceive throws a
+                // SocketException, the catch below re-arms instead.
                 client.BeginReceive(ReceivedCallBack, ar.AsyncState);
                 string ep = remoteEP.ToString();
                 // recvFramers is shared with Get, Clear and ClearRecv, which run on other threads,
@@ -1213,6 +1231,18 @@ namespace OBDAFEN.TcpIp
                     case 10054:
                         ErrMsg = StringTables.StringTable.dwJ44J2Jlc(5614);
                         break;
+                    default:
+                        ErrMsg = ex.Message;
+                        break;
+                }
+                // A failed receive, such as a reset after a send to a closed port, does not end
+                // reception. A client closed by Stop refuses the new receive.
+                try
+                {
+                    client.BeginReceive(ReceivedCallBack, ar.AsyncState);
+                }
+                catch (ObjectDisposedException)
+                {
                 }
             }
             catch (ObjectDisposedException)
@@ -1266,7 +1296,6 @@ namespace OBDAFEN.TcpIp
             txtLogFilePath.Text = logFilePath;
             txtMaxLogLines.Text = maxLogShownLines.ToString();
             chkShowTransContents.Checked = showTransContents;
-            txtIdleTime.Text = clientIdleTime.ToString();
             SetControlStatusForPackageHeader();
             SetControlStatusForPackageTailer();
             if (isStarted)
@@ -1279,8 +1308,9 @@ namespace OBDAFEN.TcpIp
                 btnStartStop.Text = "启动";
                 lblStatus.Text = StringTables.StringTable.dwJ44J2Jlc(3976);
             }
-            foreach (var x in activeEndPoints)
-                cmbTargetEndPoint.Items.Add(x.Key);
+            lock (activeEndPoints)
+                foreach (var x in activeEndPoints)
+                    cmbTargetEndPoint.Items.Add(x.Key);
             tabPageTest.Refresh();
         }
 
@@ -1413,8 +1443,8 @@ namespace OBDAFEN.TcpIp
             try
             {
                 // One 4-byte buffer is shared by header and tail. Bin-hex content is read up to 4
-                // bytes, and zero bytes are dropped, so 0x00 cannot be a framing byte. For
-                // example, "02" fills {2,0,0,0} and gives headerBytes {2}.
+                // bytes, only the bytes read are kept, and zero bytes are dropped, so 0x00 cannot
+                // be a framing byte. For example, "02" gives headerBytes {2}.
                 byte[] x = new byte[4];
                 using (XmlReader reader = XmlReader.Create(path))
                 {
@@ -1436,15 +1466,15 @@ namespace OBDAFEN.TcpIp
                                     idleTime = reader.ReadElementContentAsInt();
                                 else if (str == StringTables.StringTable.dwJ44J2Jlc(910))
                                 {
-                                    reader.ReadElementContentAsBinHex(x, 0, x.Count());
+                                    int n = reader.ReadElementContentAsBinHex(x, 0, x.Count());
                                     //其中有0的不进行加载，采用过滤方法
-                                    headerBytes = x.Where(b => b != 0).ToArray();
+                                    headerBytes = x.Take(n).Where(b => b != 0).ToArray();
                                 }
                                 else if (str == StringTables.StringTable.dwJ44J2Jlc(940))
                                 {
-                                    reader.ReadElementContentAsBinHex(x, 0, x.Count());
+                                    int n = reader.ReadElementContentAsBinHex(x, 0, x.Count());
                                     //其中有0的不进行加载
-                                    tailerBytes = x.Where(b => b != 0).ToArray();
+                                    tailerBytes = x.Take(n).Where(b => b != 0).ToArray();
                                 }
                                 else if (str == StringTables.StringTable.dwJ44J2Jlc(970))
                                     saveToLogFile = reader.ReadElementContentAsString().ToLower() == StringTables.StringTable.dwJ44J2Jlc(4020);
