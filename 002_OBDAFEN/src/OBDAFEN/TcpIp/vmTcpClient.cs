@@ -419,7 +419,7 @@ namespace OBDAFEN.TcpIp
 			if (m_ChkThread != null && m_ChkThread.IsAlive)
 			{
 				m_Cancel.Cancel();
-				m_Event.WaitOne(); // Waits for m_ChkThread to finish running.
+				m_ChkThread.Join(); // Waits for m_ChkThread to finish running.
 			}
 			if (m_TcpClient != null) m_TcpClient.Close();
 
@@ -466,8 +466,9 @@ namespace OBDAFEN.TcpIp
             {
                 m_Cancel.Cancel();
                 // The send thread and the monitor thread both signal this one AutoResetEvent when
-                // they leave their loops. Each wait here takes one such signal.
-                m_Event.WaitOne(); // Waits for m_ChkThread to finish running.
+                // they leave their loops. Join, unlike one such signal, also releases a Stop made
+                // at the same time on the monitor thread.
+                m_ChkThread.Join(); // Waits for m_ChkThread to finish running.
             }
             timer1.Stop();
 
@@ -479,8 +480,8 @@ namespace OBDAFEN.TcpIp
             }
 		}
 		/// <summary>
-		/// Stops both worker threads before closing the socket. Each wait takes the exit signal of
-		/// one thread.
+		/// Stops both worker threads before closing the socket. Each join waits for its own thread,
+		/// not for whichever signals first.
 		/// </summary>
 		private void CloseAll()
 		{
@@ -488,12 +489,12 @@ namespace OBDAFEN.TcpIp
 			if (m_ChkThread != null && m_ChkThread.IsAlive)
             {
                 m_Cancel.Cancel();
-                m_Event.WaitOne(); // Waits for m_ChkThread to finish running.
+                m_ChkThread.Join(); // Waits for m_ChkThread to finish running.
             }
 			if (m_TestThread != null && m_TestThread.IsAlive)
             {
 				m_Cancel2.Cancel();
-                m_Event.WaitOne(); // Waits for m_TestThread to finish running.
+                m_TestThread.Join(); // Waits for m_TestThread to finish running.
             }
             timer1.Stop();
 

@@ -98,12 +98,9 @@ namespace OBDAFEN.TcpIp
             get { return idleTime; }
             set
             {
+                // Only the field changes: tbLimitLength is the package limit box, not this idle
+                // time, and the control has no box for it.
                 idleTime = value;
-                if ( this.IsHandleCreated )
-                {
-                    this.BeginInvoke( new Action( // 这样属性能与显示同步：
-                        delegate () { tbLimitLength.Text = value.ToString(); } ) );
-                }
             }
         }
 
