@@ -619,7 +619,7 @@ namespace OBDAFEN.TcpIp
                 byte[] RecvBuffer = myUdpClient.EndReceive(res, ref RemoteIpEndPoint);
                 // The receive is started again right after EndReceive and before decoding, so the
                 // next datagram can arrive while this one is handled. Receiving continues only
-                // through this call. When EndReceive throws, no new receive is started.
+                // through this call, or through the catch below after a socket error.
                 myUdpClient.BeginReceive(new AsyncCallback(recv), res.AsyncState);
 
                 //数据解码
@@ -651,8 +651,8 @@ namespace OBDAFEN.TcpIp
             catch (SocketException ex)
             {
                 // Only this error code sets a message and stops the client, and Stop is run on the
-                // UI thread through BeginInvoke. Other socket errors are ignored. In every case of
-                // this catch, receiving is not started again.
+                // UI thread through BeginInvoke. After other socket errors, such as a refused send
+                // before the server is up, receiving is started again while the client runs.
                 Int32 code = ex.ErrorCode;
                 switch (code)
                 {
@@ -661,6 +661,15 @@ namespace OBDAFEN.TcpIp
                         this.BeginInvoke(new Action(delegate { Stop(); }));
                         break;
                     default:
+                        if (_Started)
+                            try
+                            {
+                                myUdpClient.BeginReceive(new AsyncCallback(recv), res.AsyncState);
+                            }
+                            catch (ObjectDisposedException)
+                            {
+                                // Stop closed the client meanwhile.
+                            }
                         break;
                 }
             }
