@@ -692,7 +692,7 @@ namespace OBDAFEN.TcpIp
                 (float)rect.Top + rect.Height / 2);
             o.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
             o.Graphics.FillEllipse(pthGrBrush, rect);
-            using (var pen = new Pen(Color.DarkGray)) o.Graphics.DrawEllipse(pen, rect);
+            o.Graphics.DrawEllipse(Pens.DarkGray, rect);
             path.Dispose();
             pthGrBrush.Dispose();
 		}
@@ -1180,25 +1180,25 @@ namespace OBDAFEN.TcpIp
 		{
 			if (m_Rect.Contains(m_cursorPoint))
 			{
-				if(m_Collapse==0) using (var brush = new SolidBrush(Color.Green)) e.Graphics.FillRectangle(brush, m_Rect);
+				if(m_Collapse==0) e.Graphics.FillRectangle(Brushes.Green, m_Rect);
 				else
 				{
 					var r2 = m_Rect;
 					// When collapsed, the button is drawn as a bar: height 10 - 6 = 4, moved down
 					// 3 px.
 					r2.Inflate(0, -3);
-					using (var brush = new SolidBrush(Color.Green )) e.Graphics.FillRectangle(brush, r2);
+					e.Graphics.FillRectangle(Brushes.Green, r2);
 
 				}
 			}
 			else
 			{
-				if(m_Collapse==0) using (var brush = new SolidBrush(Color.DarkGoldenrod)) e.Graphics.FillRectangle(brush, m_Rect);
+				if(m_Collapse==0) e.Graphics.FillRectangle(Brushes.DarkGoldenrod, m_Rect);
 				else
 				{
 					var r2 = m_Rect;
 					r2.Inflate(0, -3);
-					using (var brush = new SolidBrush(Color.DarkGoldenrod)) e.Graphics.FillRectangle(brush, r2);
+					e.Graphics.FillRectangle(Brushes.DarkGoldenrod, r2);
 
 				}
 

@@ -722,7 +722,7 @@ namespace OBDAFEN.TcpIp
 
             e.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
             e.Graphics.FillEllipse(lgb, myRectangle);
-            using (Pen pen = new Pen(Color.DarkGray)) e.Graphics.DrawEllipse(pen, myRectangle);
+            e.Graphics.DrawEllipse(Pens.DarkGray, myRectangle);
             p.Dispose();
             lgb.Dispose();
         }
@@ -1269,25 +1269,25 @@ namespace OBDAFEN.TcpIp
             if (collapseButon.Contains(curPoint))
             {
                 if (_CollapseHeight == 0)
-                    using (SolidBrush brush = new SolidBrush(Color.Green)) e.Graphics.FillRectangle(brush, collapseButon);
+                    e.Graphics.FillRectangle(Brushes.Green, collapseButon);
                 else
                 {
                     Rectangle tmp = collapseButon;
                     // In the collapsed state a flat bar is drawn: Inflate(0, -3) turns 10×10 into
                     // 10×4.
                     tmp.Inflate(0, -3);
-                    using (SolidBrush brush = new SolidBrush(Color.Green)) e.Graphics.FillRectangle(brush, tmp);
+                    e.Graphics.FillRectangle(Brushes.Green, tmp);
                 }
             }
             else
             {
                 if (_CollapseHeight == 0)
-                    using (SolidBrush brush = new SolidBrush(Color.DarkGoldenrod)) e.Graphics.FillRectangle(brush, collapseButon);
+                    e.Graphics.FillRectangle(Brushes.DarkGoldenrod, collapseButon);
                 else
                 {
                     Rectangle tmp = collapseButon;
                     tmp.Inflate(0, -3);
-                    using (SolidBrush brush = new SolidBrush(Color.DarkGoldenrod)) e.Graphics.FillRectangle(brush, tmp);
+                    e.Graphics.FillRectangle(Brushes.DarkGoldenrod, tmp);
                 }
             }
         }

@@ -711,8 +711,7 @@ namespace OBDAFEN.TcpIp
             brush.CenterPoint = new PointF(rect.Left + rect.Width / 2, rect.Top + rect.Height / 2);
             e.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
             e.Graphics.FillEllipse(brush, rect);
-            using (Pen pen = new Pen(Color.DarkGray))
-                e.Graphics.DrawEllipse(pen, rect);
+            e.Graphics.DrawEllipse(Pens.DarkGray, rect);
             path.Dispose();
             brush.Dispose();
         }
@@ -887,25 +886,25 @@ namespace OBDAFEN.TcpIp
             if (collapseButtonRect.Contains(mouseLocation))
             {
                 if (expandedHeight == 0)
-                    using (SolidBrush brush = new SolidBrush(Color.Green)) e.Graphics.FillRectangle(brush, collapseButtonRect);
+                    e.Graphics.FillRectangle(Brushes.Green, collapseButtonRect);
                 else
                 {
                     Rectangle rect = collapseButtonRect;
                     // Inflate(0, -3) takes 3 px off the top and the bottom, so the collapsed
                     // marker is 10×4.
                     rect.Inflate(0, -3);
-                    using (SolidBrush brush = new SolidBrush(Color.Green)) e.Graphics.FillRectangle(brush, rect);
+                    e.Graphics.FillRectangle(Brushes.Green, rect);
                 }
             }
             else
             {
                 if (expandedHeight == 0)
-                    using (SolidBrush brush = new SolidBrush(Color.DarkGoldenrod)) e.Graphics.FillRectangle(brush, collapseButtonRect);
+                    e.Graphics.FillRectangle(Brushes.DarkGoldenrod, collapseButtonRect);
                 else
                 {
                     Rectangle rect = collapseButtonRect;
                     rect.Inflate(0, -3);
-                    using (SolidBrush brush = new SolidBrush(Color.DarkGoldenrod)) e.Graphics.FillRectangle(brush, rect);
+                    e.Graphics.FillRectangle(Brushes.DarkGoldenrod, rect);
                 }
             }
         }
