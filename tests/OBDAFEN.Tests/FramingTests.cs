@@ -83,6 +83,11 @@ namespace OBDAFEN.Tests
             // A stray tail ahead of the header is dropped too, and framing goes on.
             send("\x03\x02" + "EF\x03");
             Assert.Equal("EF", Host.Next(get));
+            // Chunks sent back to back come out in their order.
+            for (int i = 0; i < 20; i++)
+                send("\x02" + i + "\x03");
+            for (int i = 0; i < 20; i++)
+                Assert.Equal(i.ToString(), Host.Next(get));
 
             // One message split over two chunks (30 ms apart, within the window) comes out whole,
             // and nothing else is left.

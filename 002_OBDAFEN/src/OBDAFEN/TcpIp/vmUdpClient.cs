@@ -617,15 +617,10 @@ namespace OBDAFEN.TcpIp
             try
             {
                 byte[] RecvBuffer = myUdpClient.EndReceive(res, ref RemoteIpEndPoint);
-                // The receive is started again right after EndReceive and before decoding, so the
-                // next datagram can arrive while this one is handled. Receiving continues only
-                // through this call, or through the catch below after a socket error.
-                myUdpClient.BeginReceive(new AsyncCallback(recv), res.AsyncState);
 
                 //数据解码
-                // Two first datagrams handled at once keep the same framer.
                 if (myTrans == null)
-                    Interlocked.CompareExchange(ref myTrans, new UdpStreamFramer(this, IpAddr, m_iInterval), null);
+                    myTrans = new UdpStreamFramer(this, IpAddr, m_iInterval);
                 // The framer is created on the first datagram, with the address and interval
                 // current at that moment. Later changes to IpAddr or the interval do not reach it.
                 // The lock is shared with Get and Clear.
@@ -633,6 +628,10 @@ namespace OBDAFEN.TcpIp
                 {
                     myTrans.FeedData(RecvBuffer, ref _PackageHeaderBytes, ref _PackageTailerBytes);
                 }
+                // The receive is started again once this datagram is decoded, so datagrams reach
+                // the framer one at a time and in order. Receiving continues only through this
+                // call, or through the catch below after a socket error.
+                myUdpClient.BeginReceive(new AsyncCallback(recv), res.AsyncState);
                 // An empty datagram still goes to the framer but raises no event.
                 if (RecvBuffer == null || RecvBuffer.Length == 0)
                     return;

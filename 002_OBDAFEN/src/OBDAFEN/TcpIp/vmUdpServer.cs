@@ -1171,11 +1171,6 @@ namespace OBDAFEN.TcpIp
                 // EndReceive overwrites remoteEP with the sender's address. The Any:portNum value
                 // from the state is only its starting value.
                 byte[] data = client.EndReceive(ar, ref remoteEP);
-                // The receive is re-armed right after EndReceive and before any framing or UI
-                // work, so the next datagram can be taken while this one is handled. Reception
-                // goes on only while each callback re-arms. When EndReceive throws a
-                // SocketException, the catch below re-arms instead.
-                client.BeginReceive(ReceivedCallBack, ar.AsyncState);
                 string ep = remoteEP.ToString();
                 // recvFramers is shared with Get, Clear and ClearRecv, which run on other threads,
                 // so the framer lookup, creation and feed stay under one lock.
@@ -1188,6 +1183,11 @@ namespace OBDAFEN.TcpIp
                         recvFramers.Add(remoteEP, new UdpStreamFramer(this, ep, clientIdleTime));
                     recvFramers[remoteEP].FeedData(data, ref headerBytes, ref tailerBytes);
                 }
+                // The receive is re-armed once this datagram is framed and before the UI work, so
+                // datagrams reach the framers one at a time and in order. Reception goes on only
+                // while each callback re-arms. When EndReceive throws a SocketException, the catch
+                // below re-arms instead.
+                client.BeginReceive(ReceivedCallBack, ar.AsyncState);
                 if (IsHandleCreated)
                     BeginInvoke(new Action(() =>
                     {
