@@ -150,7 +150,11 @@ namespace OBDAFEN.TcpIp
                 byte[] bytes;
                 try
                 {
-                    foreach ( var item in bytesCacheQueue )
+                    // A copy taken under the lock is walked, so Set may add queues meanwhile.
+                    KeyValuePair<string , Queue<byte[]>>[] queues;
+                    lock ( bytesCacheQueue )
+                        queues = bytesCacheQueue.ToArray();
+                    foreach ( var item in queues )
                     {
                         string toEp = item.Key;
 
