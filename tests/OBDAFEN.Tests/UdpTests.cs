@@ -191,5 +191,25 @@ namespace OBDAFEN.Tests
                 Assert.Equal(new byte[] { 13, 10, 0x41, 3 }, peer.Receive(ref from));
             }
         }
+
+        [Fact]
+        public void ServerShowsEachSentMessage()
+        {
+            var server = Host.UdpServer(Host.FreeUdpPort());
+            server.ShowTransContents = true;
+            using (Host.Show(server))
+            using (var peer = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+            {
+                Assert.True(server.Start());
+                string ep = peer.Client.LocalEndPoint.ToString();
+                // Queued together, each message is shown as itself in the sent list.
+                server.Set(ep, "a");
+                server.Set(ep, "b");
+                server.Set(ep, "c");
+                var sent = Host.Part<ListBox>(server, "lstSend");
+                Assert.True(Host.Pump(() => sent.Items.Count == 3));
+                Assert.Equal(new[] { "a", "b", "c" }, Host.Lines(sent));
+            }
+        }
     }
 }

@@ -1066,7 +1066,6 @@ namespace OBDAFEN.TcpIp
         /// </summary>
         private void SendThreadProc()
         {
-            string str1 = "";
             while (true)
             {
                 // The loop sleeps 20 ms and sends at most one datagram per pass, so at most about
@@ -1098,7 +1097,9 @@ namespace OBDAFEN.TcpIp
                     myUdpClient.Send(sendData.ToArray(), sendData.Count);
 
                     // In hex mode the display shows the payload without markers. In text mode it
-                    // shows the framed bytes.
+                    // shows the framed bytes. str1 is this datagram's own, as the posted callback
+                    // runs later.
+                    string str1;
                     if (_bShowDataHex)
                         str1 = vmPubVarFuncs.BytesToHexString(data, true);
                     else

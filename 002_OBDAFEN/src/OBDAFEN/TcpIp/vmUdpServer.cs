@@ -1016,7 +1016,6 @@ namespace OBDAFEN.TcpIp
 
         private void SendLoopThd()
         {
-            string str = "";
             while (true)
             {
                 // The 20 ms sleep sets both the send latency and how quickly a cancel is noticed.
@@ -1049,7 +1048,9 @@ namespace OBDAFEN.TcpIp
                                 package.AddRange(tailerBytes);
                             udpClient.Send(package.ToArray(), package.Count, ep);
                             // The list and the log show only the payload, without the header and
-                            // tail bytes.
+                            // tail bytes. str is this message's own, as the posted callback runs
+                            // later.
+                            string str;
                             if (showAsHex)
                                 str = vmPubVarFuncs.BytesToHexString(data, true);
                             else
