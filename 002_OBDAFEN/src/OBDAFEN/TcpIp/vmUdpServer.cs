@@ -582,9 +582,8 @@ namespace OBDAFEN.TcpIp
             IPEndPoint endPoint = new System.Net.IPEndPoint(ip, port);
             lock (sendQueues)
             {
-                // The existing queue is searched by the exact endpoint, the key used below.
-                Queue<byte[]> item = sendQueues.Where(x => x.Key.Equals(endPoint)).Select(x => x.Value).FirstOrDefault();
-                if (item == null)
+                // The existing queue is looked up by the exact endpoint, the key used below.
+                if (!sendQueues.ContainsKey(endPoint))
                     sendQueues.Add(endPoint, new Queue<byte[]>());
                 // Encoding.Default is the system ANSI code page, so non-ASCII text depends on the
                 // machine's locale.
