@@ -3,19 +3,13 @@
 namespace StringTables
 {
     /// <summary>
-    /// Answers string number n with "S" followed by n, so GetString(480) is "S480". Both names
-    /// give the same text.
+    /// Answers string number n with "S" followed by n, so GetString(480) is "S480".
     /// </summary>
     internal static class StringTable
     {
         public static string GetString(int id)
         {
             return "S" + id;
-        }
-
-        public static string dwJ44J2Jlc(int id)
-        {
-            return GetString(id);
         }
     }
 }

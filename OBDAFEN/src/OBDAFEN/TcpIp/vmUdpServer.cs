@@ -16,6 +16,7 @@ using System.Diagnostics;
 using System.Xml;
 using Udp;
 using DatagramFraming;
+using StringTables;
 
 namespace OBDAFEN.TcpIp
 {
@@ -95,7 +96,7 @@ namespace OBDAFEN.TcpIp
             logFileLock = new object();
             InitializeComponent();
             Version version2 = Assembly.GetExecutingAssembly().GetName().Version;
-            lblVersion.Text = StringTables.StringTable.dwJ44J2Jlc(336) + version2.Major.ToString() + StringTables.StringTable.dwJ44J2Jlc(348) + version2.Minor.ToString() + StringTables.StringTable.dwJ44J2Jlc(348) + version2.Build.ToString() + StringTables.StringTable.dwJ44J2Jlc(348) + version2.Revision.ToString();
+            lblVersion.Text = StringTable.GetString(336) + version2.Major.ToString() + StringTable.GetString(348) + version2.Minor.ToString() + StringTable.GetString(348) + version2.Build.ToString() + StringTable.GetString(348) + version2.Revision.ToString();
             // The first local address becomes the default when any exists.
             localIpAddrs = vmPubVarFuncs.GetLocalIP();
             if (localIpAddrs.Length > 0)
@@ -156,7 +157,7 @@ namespace OBDAFEN.TcpIp
                         cmbLocalIpAddr.SelectedValue = localUsingIpAddr;
                 }
                 else
-                    ErrMsg = StringTables.StringTable.dwJ44J2Jlc(3762);
+                    ErrMsg = StringTable.GetString(3762);
             }
         }
         [Category("连接"), Description("远端设备的TCPIP端口号")]
@@ -338,12 +339,12 @@ namespace OBDAFEN.TcpIp
                 return true;
             if (string.IsNullOrEmpty(localUsingIpAddr))
             {
-                ErrMsg = StringTables.StringTable.dwJ44J2Jlc(3784);
+                ErrMsg = StringTable.GetString(3784);
                 return false;
             }
             if (!localIpAddrs.Contains<string>(localUsingIpAddr))
             {
-                ErrMsg = StringTables.StringTable.dwJ44J2Jlc(3762);
+                ErrMsg = StringTable.GetString(3762);
                 return false;
             }
             // A cancelled CancellationTokenSource cannot be reset, so each start replaces the one
@@ -435,7 +436,7 @@ namespace OBDAFEN.TcpIp
         #region 公开的方法
         private void CloseControl()
         {
-            Console.WriteLine(Name + StringTables.StringTable.dwJ44J2Jlc(354));
+            Console.WriteLine(Name + StringTable.GetString(354));
             // This does the same as Stop but leaves isStarted and the UI alone, since the control
             // is going away.
             if ((sendThread != null) && (sendThread.IsAlive))
@@ -551,10 +552,10 @@ namespace OBDAFEN.TcpIp
         {
             if ((ep == null) || (ep.Length == 0))
             {
-                ErrMsg = StringTables.StringTable.dwJ44J2Jlc(3804) + ep;
+                ErrMsg = StringTable.GetString(3804) + ep;
                 if (IsHandleCreated)
                     BeginInvoke(new Action(() =>
-                        lblStatus.Text = StringTables.StringTable.dwJ44J2Jlc(3804) + ep));
+                        lblStatus.Text = StringTable.GetString(3804) + ep));
                 return false;
             }
             // The endpoint must be "HOST:PORT" with exactly one colon. An IPv6 literal splits into
@@ -562,13 +563,13 @@ namespace OBDAFEN.TcpIp
             string[] tmp = ep.Split(':');
             if (tmp.Length != 2)
             {
-                ErrMsg = StringTables.StringTable.dwJ44J2Jlc(5540) + ep;
+                ErrMsg = StringTable.GetString(5540) + ep;
                 return false;
             }
             IPAddress ip;
             if (!IPAddress.TryParse(tmp[0], out ip))
             {
-                ErrMsg = StringTables.StringTable.dwJ44J2Jlc(5564) + ep;
+                ErrMsg = StringTable.GetString(5564) + ep;
                 return false;
             }
             int port = 0;
@@ -576,7 +577,7 @@ namespace OBDAFEN.TcpIp
             // upper bound.
             if (!int.TryParse(tmp[1], out port) || port < 0)
             {
-                ErrMsg = StringTables.StringTable.dwJ44J2Jlc(5592) + ep;
+                ErrMsg = StringTable.GetString(5592) + ep;
                 return false;
             }
             IPEndPoint endPoint = new System.Net.IPEndPoint(ip, port);
@@ -602,28 +603,28 @@ namespace OBDAFEN.TcpIp
         {
             if ((ep == null) || (ep.Length == 0))
             {
-                ErrMsg = StringTables.StringTable.dwJ44J2Jlc(3804) + ep;
+                ErrMsg = StringTable.GetString(3804) + ep;
                 if (IsHandleCreated)
                     BeginInvoke(new Action(() =>
-                                       lblStatus.Text = StringTables.StringTable.dwJ44J2Jlc(3804) + ep));
+                                       lblStatus.Text = StringTable.GetString(3804) + ep));
                 return false;
             }
             string[] tmp = ep.Split(':');
             if (tmp.Length != 2)
             {
-                ErrMsg = StringTables.StringTable.dwJ44J2Jlc(5540) + ep;
+                ErrMsg = StringTable.GetString(5540) + ep;
                 return false;
             }
             IPAddress ip;
             if (!IPAddress.TryParse(tmp[0], out ip))
             {
-                ErrMsg = StringTables.StringTable.dwJ44J2Jlc(5564) + ep;
+                ErrMsg = StringTable.GetString(5564) + ep;
                 return false;
             }
             int port = 0;
             if (!int.TryParse(tmp[1], out port) || port < 0)
             {
-                ErrMsg = StringTables.StringTable.dwJ44J2Jlc(5592) + ep;
+                ErrMsg = StringTable.GetString(5592) + ep;
                 return false;
             }
             IPEndPoint endPoint = new System.Net.IPEndPoint(ip, port);
@@ -727,14 +728,14 @@ namespace OBDAFEN.TcpIp
             catch (Exception ex)
             {
                 this.BeginInvoke((Action)(() =>
-                    lstLog.Items.Add(DateTime.Now.ToString() + StringTables.StringTable.dwJ44J2Jlc(488) + ex.Message)));
+                    lstLog.Items.Add(DateTime.Now.ToString() + StringTable.GetString(488) + ex.Message)));
                 return;
             }
             now = DateTime.Now;
             // The file name is the control's Name plus the current time formatted with a
             // string-table pattern, so each pattern period gets its own file.
-            fileName = this.Name + now.ToString(StringTables.StringTable.dwJ44J2Jlc(514));
-            fileName = logFilePath + StringTables.StringTable.dwJ44J2Jlc(530) + fileName + StringTables.StringTable.dwJ44J2Jlc(536);
+            fileName = this.Name + now.ToString(StringTable.GetString(514));
+            fileName = logFilePath + StringTable.GetString(530) + fileName + StringTable.GetString(536);
             // The lock serializes appends from the send, receive and UI threads to the same file.
             // Each message opens and closes the file.
             lock (logFileLock)
@@ -747,7 +748,7 @@ namespace OBDAFEN.TcpIp
                 }
                 catch (Exception ex)
                 {
-                    Console.WriteLine(this.Name + StringTables.StringTable.dwJ44J2Jlc(548) + ex.Message);
+                    Console.WriteLine(this.Name + StringTable.GetString(548) + ex.Message);
                 }
             }
         }
@@ -757,7 +758,7 @@ namespace OBDAFEN.TcpIp
             // off, nothing is written.
             if (!enableLog) return;
             if (string.IsNullOrEmpty(msg)) return;
-            msg = DateTime.Now.ToLongTimeString() + StringTables.StringTable.dwJ44J2Jlc(474) + msg;
+            msg = DateTime.Now.ToLongTimeString() + StringTable.GetString(474) + msg;
             if (IsHandleCreated)
                 BeginInvoke(new Action(() =>
                     {
@@ -767,7 +768,7 @@ namespace OBDAFEN.TcpIp
                         if (lstLog.Items.Count > maxLogShownLines)
                             lstLog.Items.RemoveAt(0);
                         lstLog.TopIndex = lstLog.Items.Count - (lstLog.Height / lstLog.ItemHeight);
-                        lblStatus.Text = msg.Replace('\t', ' ').Replace(StringTables.StringTable.dwJ44J2Jlc(5778), "");
+                        lblStatus.Text = msg.Replace('\t', ' ').Replace(StringTable.GetString(5778), "");
                     }));
             // The file write runs on the calling thread: the send loop, the receive callback or
             // the UI thread.
@@ -943,9 +944,9 @@ namespace OBDAFEN.TcpIp
         private void ShowStartedStatus()
         {
             cmbTargetEndPoint.Items.Clear();
-            btnStartStop.Text = StringTables.StringTable.dwJ44J2Jlc(3954);
+            btnStartStop.Text = StringTable.GetString(3954);
             tabPageTest.Refresh();
-            lblStatus.Text = StringTables.StringTable.dwJ44J2Jlc(5032);
+            lblStatus.Text = StringTable.GetString(5032);
         }
 
         
@@ -954,7 +955,7 @@ namespace OBDAFEN.TcpIp
             cmbTargetEndPoint.Items.Clear();
             btnStartStop.Text = "启动";
             tabPageTest.Refresh();
-            lblStatus.Text = StringTables.StringTable.dwJ44J2Jlc(5044);
+            lblStatus.Text = StringTable.GetString(5044);
         }
 
         private void ClearRecvList() => lstRecv.Items.Clear();
@@ -1067,7 +1068,7 @@ namespace OBDAFEN.TcpIp
                                     // TopIndex at 43.
                                     lstSend.TopIndex = lstSend.Items.Count - (lstSend.Height / lstSend.ItemHeight);
                                 }));
-                            LogMsg(StringTables.StringTable.dwJ44J2Jlc(4044) + ep + StringTables.StringTable.dwJ44J2Jlc(3926) + str);
+                            LogMsg(StringTable.GetString(4044) + ep + StringTable.GetString(3926) + str);
                         }
                         // This is reached only for endpoints whose queue had data in this pass. It
                         // records the last send time for that endpoint.
@@ -1077,7 +1078,7 @@ namespace OBDAFEN.TcpIp
                 }
                 catch (Exception ex)
                 {
-                    ErrMsg = ex.Message + StringTables.StringTable.dwJ44J2Jlc(548) + ex.StackTrace;
+                    ErrMsg = ex.Message + StringTable.GetString(548) + ex.StackTrace;
                 }
             }
             // This is the one Set per loop exit, and it releases the WaitOne in Stop or
@@ -1127,12 +1128,12 @@ namespace OBDAFEN.TcpIp
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
                 string fileName = openFileDialog.FileName;
-                string copyPath = Environment.GetEnvironmentVariable(StringTables.StringTable.dwJ44J2Jlc(554));
-                copyPath = copyPath + StringTables.StringTable.dwJ44J2Jlc(530) + Path.GetFileName(fileName);
+                string copyPath = Environment.GetEnvironmentVariable(StringTable.GetString(554));
+                copyPath = copyPath + StringTable.GetString(530) + Path.GetFileName(fileName);
                 // The chosen file is copied, overwriting any earlier copy, and the copy is opened.
                 // The viewer therefore never holds the file that WriteLogFile appends to.
                 File.Copy(fileName, copyPath, true);
-                Process.Start(StringTables.StringTable.dwJ44J2Jlc(566), "\"" + copyPath + "\"");
+                Process.Start(StringTable.GetString(566), "\"" + copyPath + "\"");
             }
         }
         /// <summary>
@@ -1160,7 +1161,7 @@ namespace OBDAFEN.TcpIp
                         lstRecv.EndUpdate();
                     }
                 }));
-            LogMsg(StringTables.StringTable.dwJ44J2Jlc(3914) + ep + StringTables.StringTable.dwJ44J2Jlc(3926) + str1);
+            LogMsg(StringTable.GetString(3914) + ep + StringTable.GetString(3926) + str1);
         }
         private void ReceivedCallBack(IAsyncResult ar)
         {
@@ -1228,7 +1229,7 @@ namespace OBDAFEN.TcpIp
                 switch (ErrorCode)
                 {
                     case 10054:
-                        ErrMsg = StringTables.StringTable.dwJ44J2Jlc(5614);
+                        ErrMsg = StringTable.GetString(5614);
                         break;
                     default:
                         ErrMsg = ex.Message;
@@ -1271,7 +1272,7 @@ namespace OBDAFEN.TcpIp
                 if (data.Length > 0)
                     Set(target, data);
                 else
-                    lblStatus.Text = StringTables.StringTable.dwJ44J2Jlc(3932);
+                    lblStatus.Text = StringTable.GetString(3932);
             }
         }
 
@@ -1285,7 +1286,7 @@ namespace OBDAFEN.TcpIp
             }
             catch (Exception ex)
             {
-                Console.WriteLine(ex.Message + StringTables.StringTable.dwJ44J2Jlc(548) + logFilePath);
+                Console.WriteLine(ex.Message + StringTable.GetString(548) + logFilePath);
             }
             cmbLocalIpAddr.Text = localUsingIpAddr;
             txtPortNum.Text = portNum.ToString();
@@ -1299,13 +1300,13 @@ namespace OBDAFEN.TcpIp
             SetControlStatusForPackageTailer();
             if (isStarted)
             {
-                btnStartStop.Text = StringTables.StringTable.dwJ44J2Jlc(3954);
-                lblStatus.Text = StringTables.StringTable.dwJ44J2Jlc(3962);
+                btnStartStop.Text = StringTable.GetString(3954);
+                lblStatus.Text = StringTable.GetString(3962);
             }
             else
             {
                 btnStartStop.Text = "启动";
-                lblStatus.Text = StringTables.StringTable.dwJ44J2Jlc(3976);
+                lblStatus.Text = StringTable.GetString(3976);
             }
             lock (activeEndPoints)
                 foreach (var x in activeEndPoints)
@@ -1318,8 +1319,8 @@ namespace OBDAFEN.TcpIp
         /// </summary>
         public void LoadSettings()
         {
-            string cfgsPath1 = Application.StartupPath + StringTables.StringTable.dwJ44J2Jlc(530) + this.Name + StringTables.StringTable.dwJ44J2Jlc(752),
-                cfgsPath2 = Application.StartupPath + StringTables.StringTable.dwJ44J2Jlc(530) + this.Name + StringTables.StringTable.dwJ44J2Jlc(768);
+            string cfgsPath1 = Application.StartupPath + StringTable.GetString(530) + this.Name + StringTable.GetString(752),
+                cfgsPath2 = Application.StartupPath + StringTable.GetString(530) + this.Name + StringTable.GetString(768);
             // When both files exist, the larger one is read. SaveSettings writes identical content
             // to both, so equal lengths pick cfgsPath2. When neither file exists, nothing is
             // loaded and DisplaySettings does not run.
@@ -1339,8 +1340,8 @@ namespace OBDAFEN.TcpIp
         }
         public void SaveSettings()
         {
-            string cfgsPath1 = Application.StartupPath + StringTables.StringTable.dwJ44J2Jlc(530) + this.Name + StringTables.StringTable.dwJ44J2Jlc(752),
-                cfgsPath2 = Application.StartupPath + StringTables.StringTable.dwJ44J2Jlc(530) + this.Name + StringTables.StringTable.dwJ44J2Jlc(768);
+            string cfgsPath1 = Application.StartupPath + StringTable.GetString(530) + this.Name + StringTable.GetString(752),
+                cfgsPath2 = Application.StartupPath + StringTable.GetString(530) + this.Name + StringTable.GetString(768);
             WriteIniSettings(cfgsPath1);
             WriteIniSettings(cfgsPath2);
         }
@@ -1357,13 +1358,13 @@ namespace OBDAFEN.TcpIp
                 // fields unchanged. DisplaySettings then runs in either case.
                 IConfigSource source = new IniConfigSource(fileName);
                 IConfig sourceConfig =
-                    source.Configs[StringTables.StringTable.dwJ44J2Jlc(784)];
-                localUsingIpAddr = sourceConfig.Get(StringTables.StringTable.dwJ44J2Jlc(796));
-                portNum = sourceConfig.GetInt(StringTables.StringTable.dwJ44J2Jlc(812));
-                idleTime = sourceConfig.GetInt(StringTables.StringTable.dwJ44J2Jlc(830));
-                clientIdleTime = sourceConfig.GetInt(StringTables.StringTable.dwJ44J2Jlc(876));
+                    source.Configs[StringTable.GetString(784)];
+                localUsingIpAddr = sourceConfig.Get(StringTable.GetString(796));
+                portNum = sourceConfig.GetInt(StringTable.GetString(812));
+                idleTime = sourceConfig.GetInt(StringTable.GetString(830));
+                clientIdleTime = sourceConfig.GetInt(StringTable.GetString(876));
 
-                string value = sourceConfig.Get(StringTables.StringTable.dwJ44J2Jlc(910)).Trim();
+                string value = sourceConfig.Get(StringTable.GetString(910)).Trim();
                 if (value.Length > 0)
                 {
                     // The header is stored as comma-separated decimal bytes. For example, "13,10"
@@ -1377,7 +1378,7 @@ namespace OBDAFEN.TcpIp
                 else
                     headerBytes = new byte[0];
 
-                value = sourceConfig.Get(StringTables.StringTable.dwJ44J2Jlc(940)).Trim();
+                value = sourceConfig.Get(StringTable.GetString(940)).Trim();
                 if (value.Length > 0)
                 {
                     string[] tmp = value.Split(',');
@@ -1388,16 +1389,16 @@ namespace OBDAFEN.TcpIp
                 else
                     tailerBytes = new byte[0];
 
-                saveToLogFile = sourceConfig.GetBoolean(StringTables.StringTable.dwJ44J2Jlc(3990));
-                enableLog = sourceConfig.GetBoolean(StringTables.StringTable.dwJ44J2Jlc(1000));
-                logFilePath = sourceConfig.Get(StringTables.StringTable.dwJ44J2Jlc(1022));
-                maxLogShownLines = sourceConfig.GetInt(StringTables.StringTable.dwJ44J2Jlc(1048));
+                saveToLogFile = sourceConfig.GetBoolean(StringTable.GetString(3990));
+                enableLog = sourceConfig.GetBoolean(StringTable.GetString(1000));
+                logFilePath = sourceConfig.Get(StringTable.GetString(1022));
+                maxLogShownLines = sourceConfig.GetInt(StringTable.GetString(1048));
 
             }
             catch (Exception ex)
             {
-                Console.WriteLine(ex.Message + StringTables.StringTable.dwJ44J2Jlc(548) + logFilePath);
-                ErrMsg = this.Name + StringTables.StringTable.dwJ44J2Jlc(548) + ex.Message;
+                Console.WriteLine(ex.Message + StringTable.GetString(548) + logFilePath);
+                ErrMsg = this.Name + StringTable.GetString(548) + ex.Message;
             }
             DisplaySettings();
         }
@@ -1409,27 +1410,27 @@ namespace OBDAFEN.TcpIp
         {
             // A fresh source is built, so the saved file holds only the keys set below.
             IniConfigSource source = new IniConfigSource();
-            IConfig sourceConfig = source.AddConfig(StringTables.StringTable.dwJ44J2Jlc(784));
+            IConfig sourceConfig = source.AddConfig(StringTable.GetString(784));
 
-            sourceConfig.Set(StringTables.StringTable.dwJ44J2Jlc(796), localUsingIpAddr);
-            sourceConfig.Set(StringTables.StringTable.dwJ44J2Jlc(812), portNum);
-            sourceConfig.Set(StringTables.StringTable.dwJ44J2Jlc(830), idleTime);
-            sourceConfig.Set(StringTables.StringTable.dwJ44J2Jlc(876), clientIdleTime);
+            sourceConfig.Set(StringTable.GetString(796), localUsingIpAddr);
+            sourceConfig.Set(StringTable.GetString(812), portNum);
+            sourceConfig.Set(StringTable.GetString(830), idleTime);
+            sourceConfig.Set(StringTable.GetString(876), clientIdleTime);
 
             string str = "";
             // This writes the inverse of the parsing in ReadIniSettings: {13, 10} becomes "13,10",
             // and an empty array becomes "".
             foreach (var x in headerBytes)
                 str += "," + x.ToString();
-            sourceConfig.Set(StringTables.StringTable.dwJ44J2Jlc(910), str.Length == 0 ? "" : str.Substring(1));
+            sourceConfig.Set(StringTable.GetString(910), str.Length == 0 ? "" : str.Substring(1));
             str = "";
             foreach (var x in tailerBytes)
                 str += "," + x.ToString();
-            sourceConfig.Set(StringTables.StringTable.dwJ44J2Jlc(940), str.Length == 0 ? "" : str.Substring(1));
-            sourceConfig.Set(StringTables.StringTable.dwJ44J2Jlc(1000), enableLog);
-            sourceConfig.Set(StringTables.StringTable.dwJ44J2Jlc(3990), saveToLogFile);
-            sourceConfig.Set(StringTables.StringTable.dwJ44J2Jlc(1022), logFilePath);
-            sourceConfig.Set(StringTables.StringTable.dwJ44J2Jlc(1048), maxLogShownLines);
+            sourceConfig.Set(StringTable.GetString(940), str.Length == 0 ? "" : str.Substring(1));
+            sourceConfig.Set(StringTable.GetString(1000), enableLog);
+            sourceConfig.Set(StringTable.GetString(3990), saveToLogFile);
+            sourceConfig.Set(StringTable.GetString(1022), logFilePath);
+            sourceConfig.Set(StringTable.GetString(1048), maxLogShownLines);
             source.Save(fileName);
         }
 
@@ -1457,32 +1458,32 @@ namespace OBDAFEN.TcpIp
                             if (reader.NodeType == XmlNodeType.Element)
                             {
                                 string str = reader.Name;
-                                if (str == StringTables.StringTable.dwJ44J2Jlc(796))
+                                if (str == StringTable.GetString(796))
                                     localUsingIpAddr = reader.ReadElementContentAsString();
-                                else if (str == StringTables.StringTable.dwJ44J2Jlc(812))
+                                else if (str == StringTable.GetString(812))
                                     portNum = reader.ReadElementContentAsInt();
-                                else if (str == StringTables.StringTable.dwJ44J2Jlc(830))
+                                else if (str == StringTable.GetString(830))
                                     idleTime = reader.ReadElementContentAsInt();
-                                else if (str == StringTables.StringTable.dwJ44J2Jlc(910))
+                                else if (str == StringTable.GetString(910))
                                 {
                                     int n = reader.ReadElementContentAsBinHex(x, 0, x.Count());
                                     //其中有0的不进行加载，采用过滤方法
                                     headerBytes = x.Take(n).Where(b => b != 0).ToArray();
                                 }
-                                else if (str == StringTables.StringTable.dwJ44J2Jlc(940))
+                                else if (str == StringTable.GetString(940))
                                 {
                                     int n = reader.ReadElementContentAsBinHex(x, 0, x.Count());
                                     //其中有0的不进行加载
                                     tailerBytes = x.Take(n).Where(b => b != 0).ToArray();
                                 }
-                                else if (str == StringTables.StringTable.dwJ44J2Jlc(970))
-                                    saveToLogFile = reader.ReadElementContentAsString().ToLower() == StringTables.StringTable.dwJ44J2Jlc(4020);
-                                else if (str == StringTables.StringTable.dwJ44J2Jlc(1022))
+                                else if (str == StringTable.GetString(970))
+                                    saveToLogFile = reader.ReadElementContentAsString().ToLower() == StringTable.GetString(4020);
+                                else if (str == StringTable.GetString(1022))
                                     logFilePath = reader.ReadElementContentAsString();
-                                else if (str == StringTables.StringTable.dwJ44J2Jlc(1048))
+                                else if (str == StringTable.GetString(1048))
                                     maxLogShownLines = reader.ReadElementContentAsInt();
-                                else if (str == StringTables.StringTable.dwJ44J2Jlc(1000))
-                                    enableLog = reader.ReadElementContentAsString().ToLower() == StringTables.StringTable.dwJ44J2Jlc(4020);
+                                else if (str == StringTable.GetString(1000))
+                                    enableLog = reader.ReadElementContentAsString().ToLower() == StringTable.GetString(4020);
                             }
                         }
                     }
@@ -1508,21 +1509,21 @@ namespace OBDAFEN.TcpIp
             XmlTextWriter writer = new XmlTextWriter(path, Encoding.UTF8);
             writer.Formatting = Formatting.Indented;
             writer.WriteStartDocument();
-            writer.WriteStartElement(StringTables.StringTable.dwJ44J2Jlc(4032));
-            writer.WriteElementString(StringTables.StringTable.dwJ44J2Jlc(796), localUsingIpAddr);
-            writer.WriteElementString(StringTables.StringTable.dwJ44J2Jlc(812), portNum.ToString());
-            writer.WriteElementString(StringTables.StringTable.dwJ44J2Jlc(830), idleTime.ToString());
-            writer.WriteStartElement(StringTables.StringTable.dwJ44J2Jlc(910));
+            writer.WriteStartElement(StringTable.GetString(4032));
+            writer.WriteElementString(StringTable.GetString(796), localUsingIpAddr);
+            writer.WriteElementString(StringTable.GetString(812), portNum.ToString());
+            writer.WriteElementString(StringTable.GetString(830), idleTime.ToString());
+            writer.WriteStartElement(StringTable.GetString(910));
             // WriteBinHex writes {13, 10} as "0D0A", which LoadSysCfgFromXML reads back.
             writer.WriteBinHex(headerBytes, 0, headerBytes.Count());
             writer.WriteEndElement();
-            writer.WriteStartElement(StringTables.StringTable.dwJ44J2Jlc(940));
+            writer.WriteStartElement(StringTable.GetString(940));
             writer.WriteBinHex(tailerBytes, 0, tailerBytes.Count());
             writer.WriteEndElement();
-            writer.WriteElementString(StringTables.StringTable.dwJ44J2Jlc(1000), enableLog.ToString());
-            writer.WriteElementString(StringTables.StringTable.dwJ44J2Jlc(970), saveToLogFile.ToString());
-            writer.WriteElementString(StringTables.StringTable.dwJ44J2Jlc(1022), logFilePath);
-            writer.WriteElementString(StringTables.StringTable.dwJ44J2Jlc(1048), maxLogShownLines.ToString());
+            writer.WriteElementString(StringTable.GetString(1000), enableLog.ToString());
+            writer.WriteElementString(StringTable.GetString(970), saveToLogFile.ToString());
+            writer.WriteElementString(StringTable.GetString(1022), logFilePath);
+            writer.WriteElementString(StringTable.GetString(1048), maxLogShownLines.ToString());
             writer.WriteEndElement();
             writer.WriteEndDocument();
             writer.Close();
@@ -1534,7 +1535,7 @@ namespace OBDAFEN.TcpIp
         /// </summary>
         private void lnkWebsite_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start(StringTables.StringTable.dwJ44J2Jlc(1144));
+            Process.Start(StringTable.GetString(1144));
         }
     }
 }
