@@ -50,7 +50,7 @@ namespace OBDAFEN.TcpIp
         string logFilePath;
         bool showTransContents;
         int maxLogShownLines;
-        int clientIdleTime;
+        int frameTimeout;
         #region 数据包的结构，也可以说是报文格式
         PackageHeader packageHeader;
         byte[] headerBytes;
@@ -87,7 +87,7 @@ namespace OBDAFEN.TcpIp
             showTransContents = false;
             maxLogShownLines = 30;
             // This value is passed to each UdpStreamFramer when it is created.
-            clientIdleTime = 100;
+            frameTimeout = 100;
             headerBytes = new byte[0];
             tailerBytes = new byte[0];
             expandedHeight = 0;
@@ -95,8 +95,8 @@ namespace OBDAFEN.TcpIp
             sendThreadStopped = new AutoResetEvent(false);
             logFileLock = new object();
             InitializeComponent();
-            Version version2 = Assembly.GetExecutingAssembly().GetName().Version;
-            lblVersion.Text = StringTable.GetString(336) + version2.Major.ToString() + StringTable.GetString(348) + version2.Minor.ToString() + StringTable.GetString(348) + version2.Build.ToString() + StringTable.GetString(348) + version2.Revision.ToString();
+            Version version = Assembly.GetExecutingAssembly().GetName().Version;
+            lblVersion.Text = StringTable.GetString(336) + version.Major.ToString() + StringTable.GetString(348) + version.Minor.ToString() + StringTable.GetString(348) + version.Build.ToString() + StringTable.GetString(348) + version.Revision.ToString();
             // The first local address becomes the default when any exists.
             localIpAddrs = vmPubVarFuncs.GetLocalIP();
             if (localIpAddrs.Length > 0)
@@ -150,7 +150,7 @@ namespace OBDAFEN.TcpIp
             {
                 // A value that is not one of the local addresses is rejected through ErrMsg, and
                 // the previous address is kept.
-                if (localIpAddrs.Contains<string>(value))
+                if (localIpAddrs.Contains(value))
                 {
                     localUsingIpAddr = value;
                     if (IsHandleCreated)
@@ -342,7 +342,7 @@ namespace OBDAFEN.TcpIp
                 ErrMsg = StringTable.GetString(3784);
                 return false;
             }
-            if (!localIpAddrs.Contains<string>(localUsingIpAddr))
+            if (!localIpAddrs.Contains(localUsingIpAddr))
             {
                 ErrMsg = StringTable.GetString(3762);
                 return false;
@@ -628,11 +628,7 @@ namespace OBDAFEN.TcpIp
                 return false;
             }
             IPEndPoint endPoint = new System.Net.IPEndPoint(ip, port);
-            // An endpoint that has not sent data yet gives the default time, and its data is queued
-            // as in the string overload.
-            DateTime lastActiveTime;
-            lock (activeEndPoints)
-                lastActiveTime = activeEndPoints.Where(x => x.Key.ToString().Contains(ep)).Select(x => x.Value).FirstOrDefault();
+            // Data for an endpoint not heard from yet is queued too, as in the string overload.
             lock (sendQueues)
             {
                 if (!sendQueues.ContainsKey(endPoint))
@@ -1178,10 +1174,10 @@ namespace OBDAFEN.TcpIp
                 lock (recvFramers)
                 {
                     // There is one framer per remote endpoint. It is created on the first datagram
-                    // from that endpoint and gets the clientIdleTime value in force at that
+                    // from that endpoint and gets the frameTimeout value in force at that
                     // moment.
                     if (!recvFramers.ContainsKey(remoteEP))
-                        recvFramers.Add(remoteEP, new UdpStreamFramer(this, ep, clientIdleTime));
+                        recvFramers.Add(remoteEP, new UdpStreamFramer(this, ep, frameTimeout));
                     recvFramers[remoteEP].FeedData(data, ref headerBytes, ref tailerBytes);
                 }
                 // The receive is re-armed once this datagram is framed and before the UI work, so
@@ -1225,10 +1221,9 @@ namespace OBDAFEN.TcpIp
             }
             catch (SocketException ex)
             {
-                int ErrorCode = ex.ErrorCode;
-                switch (ErrorCode)
+                switch (ex.SocketErrorCode)
                 {
-                    case 10054:
+                    case SocketError.ConnectionReset:
                         ErrMsg = StringTable.GetString(5614);
                         break;
                     default:
@@ -1362,7 +1357,7 @@ namespace OBDAFEN.TcpIp
                 localUsingIpAddr = sourceConfig.Get(StringTable.GetString(796));
                 portNum = sourceConfig.GetInt(StringTable.GetString(812));
                 idleTime = sourceConfig.GetInt(StringTable.GetString(830));
-                clientIdleTime = sourceConfig.GetInt(StringTable.GetString(876));
+                frameTimeout = sourceConfig.GetInt(StringTable.GetString(876));
 
                 string value = sourceConfig.Get(StringTable.GetString(910)).Trim();
                 if (value.Length > 0)
@@ -1415,7 +1410,7 @@ namespace OBDAFEN.TcpIp
             sourceConfig.Set(StringTable.GetString(796), localUsingIpAddr);
             sourceConfig.Set(StringTable.GetString(812), portNum);
             sourceConfig.Set(StringTable.GetString(830), idleTime);
-            sourceConfig.Set(StringTable.GetString(876), clientIdleTime);
+            sourceConfig.Set(StringTable.GetString(876), frameTimeout);
 
             string str = "";
             // This writes the inverse of the parsing in ReadIniSettings: {13, 10} becomes "13,10",
