@@ -395,7 +395,7 @@ namespace OBDAFEN.TcpIp
             this.chkShowPing.TabIndex = 27;
             this.chkShowPing.Text = "收发心跳";
             this.chkShowPing.UseVisualStyleBackColor = true;
-            this.chkShowPing.CheckedChanged += new System.EventHandler(this.CheckShowLog_ckChanges);
+            this.chkShowPing.CheckedChanged += new System.EventHandler(this.chkShowPing_ckChanges);
             // 
             // chkShowTrans
             // 
@@ -418,7 +418,7 @@ namespace OBDAFEN.TcpIp
             this.btnClear.TabIndex = 25;
             this.btnClear.Text = "清空";
             this.btnClear.UseVisualStyleBackColor = true;
-            this.btnClear.Click += new System.EventHandler(this.Button12_click);
+            this.btnClear.Click += new System.EventHandler(this.btnClear_Click);
             // 
             // btnClearIn
             // 
@@ -429,7 +429,7 @@ namespace OBDAFEN.TcpIp
             this.btnClearIn.TabIndex = 24;
             this.btnClearIn.Text = "清空";
             this.btnClearIn.UseVisualStyleBackColor = true;
-            this.btnClearIn.Click += new System.EventHandler(this.Button14_click);
+            this.btnClearIn.Click += new System.EventHandler(this.btnClearIn_Click);
             // 
             // chkTimer
             // 
@@ -575,7 +575,7 @@ namespace OBDAFEN.TcpIp
             this.btnClearLog.TabIndex = 2;
             this.btnClearLog.Text = "清空";
             this.btnClearLog.UseVisualStyleBackColor = true;
-            this.btnClearLog.Click += new System.EventHandler(this.Button9_click);
+            this.btnClearLog.Click += new System.EventHandler(this.btnClearLog_Click);
             // 
             // lbxLog
             // 
@@ -688,7 +688,7 @@ namespace OBDAFEN.TcpIp
             // Timer1
             // 
             this.Timer1.Interval = 3000;
-            this.Timer1.Tick += new System.EventHandler(this.Timer_);
+            this.Timer1.Tick += new System.EventHandler(this.Timer1_Tick);
             // 
             // OpenFileDialog1
             // 
@@ -703,7 +703,7 @@ namespace OBDAFEN.TcpIp
             this.Controls.Add(this.StatusStrip1);
             this.Name = "vmUdpClient";
             this.Size = new System.Drawing.Size(264, 403);
-            this.Load += new System.EventHandler(this.Load_);
+            this.Load += new System.EventHandler(this.vmUdpClient_Load);
             this.Paint += new System.Windows.Forms.PaintEventHandler(this.PaintCollapseBtn);
             this.MouseClick += new System.Windows.Forms.MouseEventHandler(this.GetMouseClick);
             this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.GetMouseLocation);

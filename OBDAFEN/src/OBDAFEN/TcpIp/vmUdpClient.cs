@@ -28,7 +28,7 @@ namespace OBDAFEN.TcpIp
         UdpClient myUdpClient = new UdpClient();
         IPAddress RemoteIpAddr = IPAddress.Any;
         private bool _Started = false;
-        UdpStreamFramer myTrans;
+        UdpStreamFramer myFramer;
         Queue<byte[]> myDataQueue;
         int _iTimerCount;
         bool _bShowPing = false;
@@ -55,7 +55,6 @@ namespace OBDAFEN.TcpIp
         Thread SendThread;
         CancellationTokenSource CancelPingThread = new CancellationTokenSource();
         Thread PingThread;
-        AutoResetEvent threadEndedEvent = new AutoResetEvent(false);
         object _LogFileLock = new object();
 
         /// <summary>
@@ -93,7 +92,7 @@ namespace OBDAFEN.TcpIp
             private set
             {
                 _ErrMsg = value;
-                recvedMsg(_ErrMsg);
+                LogMsg(_ErrMsg);
             }
         }
         ///<summary> 
@@ -107,9 +106,9 @@ namespace OBDAFEN.TcpIp
             set
             {
                 _strDeviceAddr = value;
-                // Before the handle exists, only the field changes, and Load_ later copies it into
-                // the text box. The text box's change handler then writes the value back to the
-                // field.
+                // Before the handle exists, only the field changes, and vmUdpClient_Load later copies
+                // it into the text box. The text box's change handler then writes the value back to
+                // the field.
                 if (this.IsHandleCreated)
                     this.BeginInvoke(new Action(delegate { txtIpAddr.Text = value; }));
             }
@@ -357,7 +356,7 @@ namespace OBDAFEN.TcpIp
             {
                 // A port bound before Connect failed is freed again.
                 myUdpClient.Close();
-                recvedMsg(ex.ToString());
+                LogMsg(ex.ToString());
                 return false;
             }
 
@@ -367,8 +366,8 @@ namespace OBDAFEN.TcpIp
                     myDataQueue.Clear();
             // Data left from the previous session is dropped, so it is neither sent nor returned
             // by Get.
-            if (myTrans != null)
-                myTrans.Reset();
+            if (myFramer != null)
+                myFramer.Reset();
             if (CancelSendThread != null)
                 CancelSendThread.Dispose();
             // A cancelled token source stays cancelled, so each start needs a new one. If the old
@@ -386,7 +385,7 @@ namespace OBDAFEN.TcpIp
             }
             catch (Exception ex)
             {
-                recvedMsg(ex.ToString());
+                LogMsg(ex.ToString());
                 return false;
             }
 
@@ -409,8 +408,8 @@ namespace OBDAFEN.TcpIp
             {
                 CancelSendThread.Cancel();
                 // This blocks until the send thread has exited, so the loop never sends on the
-                // client that is closed below. Join, unlike the one signal of threadEndedEvent,
-                // also releases a second Stop made at the same time from the ping thread.
+                // client that is closed below. Join also releases a second Stop made at the same
+                // time from the ping thread.
                 SendThread.Join();
             }
 
@@ -457,15 +456,13 @@ namespace OBDAFEN.TcpIp
         {
             // This returns empty until the first datagram has created the framer, and also when no
             // package is waiting.
-            if (myTrans == null)
+            if (myFramer == null)
                 return string.Empty;
-            lock (myTrans)
+            lock (myFramer)
             {
-                if (myTrans.PackageCount() == 0)
+                if (myFramer.PackageCount() == 0)
                     return string.Empty;
-                byte[] dat;
-                dat = myTrans.DequeuePackage();
-                return System.Text.Encoding.Default.GetString(dat);
+                return System.Text.Encoding.Default.GetString(myFramer.DequeuePackage());
             }
         }
         /// <summary>
@@ -478,13 +475,13 @@ namespace OBDAFEN.TcpIp
         {
             // bytes is null whenever the result is false.
             bytes = null;
-            if (myTrans == null)
+            if (myFramer == null)
                 return false;
-            lock (myTrans)
+            lock (myFramer)
             {
-                if (myTrans.PackageCount() == 0)
+                if (myFramer.PackageCount() == 0)
                     return false;
-                bytes = myTrans.DequeuePackage();
+                bytes = myFramer.DequeuePackage();
                 return true;
             }
         }
@@ -494,11 +491,11 @@ namespace OBDAFEN.TcpIp
         /// <remarks></remarks>
         private void InitRecvQueue()
         {
-            if (myTrans == null)
+            if (myFramer == null)
                 return;
-            lock (myTrans)
+            lock (myFramer)
             {
-                myTrans.Reset();
+                myFramer.Reset();
                 if (IsHandleCreated)
                     this.BeginInvoke(new Action(clearListBoxIn));
             }
@@ -543,7 +540,7 @@ namespace OBDAFEN.TcpIp
             // Data passed in before Start is dropped with a log message, not queued.
             if (!_Started)
             {
-                recvedMsg("请先启动服务端通讯端口");
+                LogMsg("请先启动服务端通讯端口");
                 return;
             }
             // Encoding.Default is the system ANSI code page. Get decodes with the same encoding,
@@ -560,7 +557,7 @@ namespace OBDAFEN.TcpIp
         {
             if (!_Started)
             {
-                recvedMsg("请先启动服务端通讯端口");
+                LogMsg("请先启动服务端通讯端口");
                 return;
             }
             lock (myDataQueue)
@@ -608,7 +605,7 @@ namespace OBDAFEN.TcpIp
                         lstIn.TopIndex = lstIn.Items.Count - (lstIn.Height / lstIn.ItemHeight);
                         lstIn.EndUpdate();
                     }
-                    recvedMsg("接收 " + ep + ": " + str1);
+                    LogMsg("接收 " + ep + ": " + str1);
                 }));
         }
         private void recv(IAsyncResult res)
@@ -619,14 +616,14 @@ namespace OBDAFEN.TcpIp
                 byte[] RecvBuffer = myUdpClient.EndReceive(res, ref RemoteIpEndPoint);
 
                 //数据解码
-                if (myTrans == null)
-                    myTrans = new UdpStreamFramer(this, IpAddr, m_iInterval);
+                if (myFramer == null)
+                    myFramer = new UdpStreamFramer(this, IpAddr, m_iInterval);
                 // The framer is created on the first datagram, with the address and interval
                 // current at that moment. Later changes to IpAddr or the interval do not reach it.
                 // The lock is shared with Get and Clear.
-                lock (myTrans)
+                lock (myFramer)
                 {
-                    myTrans.FeedData(RecvBuffer, ref _PackageHeaderBytes, ref _PackageTailerBytes);
+                    myFramer.FeedData(RecvBuffer, ref _PackageHeaderBytes, ref _PackageTailerBytes);
                 }
                 // The receive is started again once this datagram is decoded, so datagrams reach
                 // the framer one at a time and in order. Receiving continues only through this
@@ -652,10 +649,9 @@ namespace OBDAFEN.TcpIp
                 // Only this error code sets a message and stops the client, and Stop is run on the
                 // UI thread through BeginInvoke. After other socket errors, such as a refused send
                 // before the server is up, receiving is started again while the client runs.
-                Int32 code = ex.ErrorCode;
-                switch (code)
+                switch (ex.SocketErrorCode)
                 {
-                    case 10054:
+                    case SocketError.ConnectionReset:
                         ErrMsg = "操作系统尝试在套接字连接上进行一个块操作，但连接已被关闭";
                         this.BeginInvoke(new Action(delegate { Stop(); }));
                         break;
@@ -743,16 +739,16 @@ namespace OBDAFEN.TcpIp
             }
             // There is one file per control and day. Its name is the control's Name, then
             // year-month-day, then ".txt", inside the log folder. Lines are appended.
-            string now = this.Name;
+            string fileName = this.Name;
             System.DateTime nowTime = System.DateTime.Now;
-            now = now + nowTime.ToString("yyyy-MM-dd");
-            now = _strLogFilePath + @"\" + now + ".txt";
+            fileName = fileName + nowTime.ToString("yyyy-MM-dd");
+            fileName = _strLogFilePath + @"\" + fileName + ".txt";
             // The lock serialises appends to the day's file.
             lock (_LogFileLock)
             {
                 try
                 {
-                    System.IO.StreamWriter mysw = new System.IO.StreamWriter(now, true);
+                    System.IO.StreamWriter mysw = new System.IO.StreamWriter(fileName, true);
                     mysw.WriteLine(strData);
                     mysw.Close();
                 }
@@ -766,7 +762,7 @@ namespace OBDAFEN.TcpIp
         /// 向日志中添加数据
         /// </summary>
         /// <param name="msg"></param>
-        private void recvedMsg(string msg)
+        private void LogMsg(string msg)
         {
             // Messages are dropped while the log is off. This includes the log file, since
             // WriteLogFile is called only from here.
@@ -820,7 +816,7 @@ namespace OBDAFEN.TcpIp
             if (strInput.Length > 0)
                 Set(strInput);
         }
-        private void Load_(object sender, System.EventArgs e)
+        private void vmUdpClient_Load(object sender, System.EventArgs e)
         {
             // This replaces any PingInterval set before load. LoadSettings, if called afterwards,
             // sets its own value.
@@ -834,7 +830,7 @@ namespace OBDAFEN.TcpIp
             // header. For example, with a width of 264 it spans x 250 to 260.
             collapseButon = new Rectangle(this.Width - 14, selTabRect.Top + (selTabRect.Height - 10) / 2, 10, 10);
         }
-        private void Timer_(object sender, System.EventArgs e)
+        private void Timer1_Tick(object sender, System.EventArgs e)
         {
             //无观察任务
         }
@@ -977,8 +973,8 @@ namespace OBDAFEN.TcpIp
             {
                 // Any exception stops reading at that key. Fields read before it keep their new
                 // values and later fields keep their old ones. LabelDisplay runs either way.
-                IConfigSource s = new IniConfigSource(filepath);
-                IConfig Config = s.Configs["Config"];
+                IConfigSource source = new IniConfigSource(filepath);
+                IConfig Config = source.Configs["Config"];
                 _strDeviceAddr = Config.Get("_strDeviceAddr");
                 m_iPortNum = Config.GetInt("m_iPortNum");
                 m_iMDobjectid = Config.GetInt("m_iMDobjectid");
@@ -1029,9 +1025,8 @@ namespace OBDAFEN.TcpIp
         }
         private void SaveSettings(string filepath)
         {
-            IniConfigSource FNSS = new IniConfigSource();
-            IConfig Config;
-            Config = FNSS.AddConfig("Config");
+            IniConfigSource source = new IniConfigSource();
+            IConfig Config = source.AddConfig("Config");
             Config.Set("_strDeviceAddr", _strDeviceAddr);
             Config.Set("m_iPortNum", m_iPortNum);
             Config.Set("m_iMDobjectid", m_iMDobjectid);
@@ -1058,12 +1053,8 @@ namespace OBDAFEN.TcpIp
             Config.Set("_MaxLogShownLines", _MaxLogShownLines);
             Config.Set("PingInterval", PingInterval);
             Config.Set("_bCheckNetOccasionally", _bCheckNetOccasionally);
-            FNSS.Save(filepath);
+            source.Save(filepath);
         }
-        /// <summary>
-        /// The send loop sets threadEndedEvent when it exits. Stop and StopForceful join the
-        /// thread instead of waiting for that signal, which would release only one of them.
-        /// </summary>
         private void SendThreadProc()
         {
             while (true)
@@ -1115,12 +1106,11 @@ namespace OBDAFEN.TcpIp
                                     lstOut.Items.RemoveAt(0);
                                 lstOut.TopIndex = lstOut.Items.Count - (lstOut.Height / lstOut.ItemHeight);
                             }
-                            recvedMsg("发送: " + str1);
+                            LogMsg("发送: " + str1);
                         }));
                 }
             }
             //send线程要退出
-            threadEndedEvent.Set();
         }
 
         private void cbxHead_comIndexChanged(object eventSender, System.EventArgs eventArgs)
@@ -1158,24 +1148,24 @@ namespace OBDAFEN.TcpIp
             }
         }
 
-        private void Button12_click(object eventSender, System.EventArgs eventArgs)
+        private void btnClear_Click(object eventSender, System.EventArgs eventArgs)
         {
             //清除发送的数据
             lstOut.Items.Clear();
         }
 
-        private void Button14_click(object eventSender, System.EventArgs eventArgs)
+        private void btnClearIn_Click(object eventSender, System.EventArgs eventArgs)
         {
             //清除接收到的数据
             lstIn.Items.Clear();
         }
 
-        private void Button9_click(object eventSender, System.EventArgs eventArgs)
+        private void btnClearLog_Click(object eventSender, System.EventArgs eventArgs)
         {
             lbxLog.Items.Clear();
         }
 
-        private void CheckShowLog_ckChanges(object eventSender, System.EventArgs eventArgs)
+        private void chkShowPing_ckChanges(object eventSender, System.EventArgs eventArgs)
         {
             _bShowPing = chkShowPing.Checked;
         }
@@ -1338,8 +1328,7 @@ namespace OBDAFEN.TcpIp
                         // at all while _bCheckNetOccasionally is false.
                         if ((DateTime.Now - nowTime).TotalMilliseconds < 3000 || !_bCheckNetOccasionally)
                             continue;
-                        int iDeviceDelay;
-                        iDeviceDelay = Ping();
+                        int iDeviceDelay = Ping();
                         // A failed ping calls Stop even when the client is already stopped. A good
                         // ping calls Start when the client is stopped, so the client restarts once
                         // the device answers again.
@@ -1351,7 +1340,6 @@ namespace OBDAFEN.TcpIp
                 }
             }
             //ping线程结束运行
-            threadEndedEvent.Set();
             Console.WriteLine("Ping线程结束");
 
         }
