@@ -198,7 +198,7 @@ namespace OBDAFEN.Tests
             var listener = new TcpListener(IPAddress.Loopback, port);
             var client = Host.TcpClient("127.0.0.1", port);
             client.AutoRecover = true;
-            var sender = typeof(vmTcpClient).GetField("m_ChkThread", BindingFlags.Instance | BindingFlags.NonPublic);
+            var sender = typeof(vmTcpClient).GetField("m_SendThread", BindingFlags.Instance | BindingFlags.NonPublic);
             listener.Start();
             try
             {

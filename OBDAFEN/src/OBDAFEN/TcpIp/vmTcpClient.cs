@@ -60,12 +60,11 @@ namespace OBDAFEN.TcpIp
 		/// <summary>
 		/// Token for cancellation.
 		/// </summary>
-		CancellationTokenSource m_Cancel = new CancellationTokenSource();
+		CancellationTokenSource m_SendCancel = new CancellationTokenSource();
 		private int m_Collapse=0;
-		Thread m_ChkThread;
-		CancellationTokenSource m_Cancel2 = new CancellationTokenSource();
-		Thread m_TestThread;
-		AutoResetEvent m_Event = new AutoResetEvent(false);
+		Thread m_SendThread;
+		CancellationTokenSource m_MonitorCancel = new CancellationTokenSource();
+		Thread m_MonitorThread;
 		object m_FileLocker = new object();
 		TcpChannelEventHandler<TcpChannelReceivedEventArgs> OnReceiveHandler;
 		public TcpIpEventHandler<vmTcpIpNotifyEventArgs> onLineStateChanged;
@@ -142,9 +141,9 @@ namespace OBDAFEN.TcpIp
 			// background thread, it does not keep the process alive.
 			if (System.ComponentModel.LicenseManager.UsageMode != LicenseUsageMode.Designtime) 
 			{
-				m_TestThread = new Thread(new ThreadStart(MonitorThreadProc));
-				m_TestThread.IsBackground = true;
-				m_TestThread.Start();
+				m_MonitorThread = new Thread(new ThreadStart(MonitorThreadProc));
+				m_MonitorThread.IsBackground = true;
+				m_MonitorThread.Start();
 			}
 		}
 		[Browsable(false)]
@@ -168,14 +167,12 @@ namespace OBDAFEN.TcpIp
 			get { return m_IpAddr; }
 			set 
 			{
-				// The value is copied into a local for the posted delegate. Before the handle
-				// exists, only the field changes, and ShowSettings copies it to the control on
-				// Load.
-				var ip = value;
-				m_IpAddr = ip;
+				// Before the handle exists, only the field changes, and ShowSettings copies it to
+				// the control on Load.
+				m_IpAddr = value;
 				if (IsHandleCreated)
 				{
-					BeginInvoke((Action)delegate() { tbxServerIP.Text = ip; });
+					BeginInvoke((Action)delegate() { tbxServerIP.Text = value; });
 				}
 			}
 		}
@@ -186,11 +183,10 @@ namespace OBDAFEN.TcpIp
 			get { return m_PortNr; }
 			set 
 			{
-				var port = value;
-				m_PortNr = port;
+				m_PortNr = value;
 				if (IsHandleCreated)
 				{
-					BeginInvoke((Action)delegate() { tbxPortNr.Text = port.ToString(); }); 
+					BeginInvoke((Action)delegate() { tbxPortNr.Text = value.ToString(); }); 
 				}
 			}
 		}
@@ -206,8 +202,7 @@ namespace OBDAFEN.TcpIp
 			{ 
 				// Only the field changes: tbxIdleTimeout is the frame timeout box (ms), not this
 				// connection idle time.
-				var val = value;
-				m_IdleTime = val;
+				m_IdleTime = value;
 			}
 		}
 
@@ -226,11 +221,10 @@ namespace OBDAFEN.TcpIp
 			get { return m_AutoRecover;}
 			set
 			{
-				var chk = value;
-				m_AutoRecover = chk;
+				m_AutoRecover = value;
 				if (IsHandleCreated)
 				{
-					BeginInvoke((Action)delegate() { cbAutoRecover.Checked = chk; });
+					BeginInvoke((Action)delegate() { cbAutoRecover.Checked = value; });
 				}
 			}
 		}
@@ -254,11 +248,10 @@ namespace OBDAFEN.TcpIp
 			get { return m_ShowTransContents;}
 			set 
 			{
-				var chk = value; 
-				m_ShowTransContents = chk;
+				m_ShowTransContents = value;
 				if (IsHandleCreated)
 	            {
-	                BeginInvoke((Action)delegate() { cbShowContents.Checked = chk; });
+	                BeginInvoke((Action)delegate() { cbShowContents.Checked = value; });
 	            }
 			}
 		}
@@ -336,11 +329,10 @@ namespace OBDAFEN.TcpIp
 			get { return m_SaveToLogFile; }
 			set 
 			{
-				var chk = value; 
-				m_SaveToLogFile = chk;
+				m_SaveToLogFile = value;
 				if (IsHandleCreated)
 	            {
-	                BeginInvoke((Action)delegate() { chkLogToFile.Checked = chk; });
+	                BeginInvoke((Action)delegate() { chkLogToFile.Checked = value; });
 	            }
 			}
 		}
@@ -351,11 +343,10 @@ namespace OBDAFEN.TcpIp
 			get { return m_LogFilePath; }
 			set
 			{
-				var file = value;
-				m_LogFilePath = file;
+				m_LogFilePath = value;
 				if (IsHandleCreated)
 	            {
-	                BeginInvoke((Action)delegate() { tbxLogFile.Text = file; });
+	                BeginInvoke((Action)delegate() { tbxLogFile.Text = value; });
 	            }
 			}
 		}
@@ -366,10 +357,9 @@ namespace OBDAFEN.TcpIp
 			get { return m_LogMaxRows;}
 			set 
 			{
-				int max = value;
-				m_LogMaxRows = max;
+				m_LogMaxRows = value;
 				if (IsHandleCreated)
-                    BeginInvoke((Action)delegate() { tbxLogMaxRows.Text = max.ToString(); });
+                    BeginInvoke((Action)delegate() { tbxLogMaxRows.Text = value.ToString(); });
 			}
 		}
 
@@ -416,10 +406,10 @@ namespace OBDAFEN.TcpIp
 
 			// A link that dropped without Stop still has its send thread and client: both are
 			// ended here, so only one send thread ever runs.
-			if (m_ChkThread != null && m_ChkThread.IsAlive)
+			if (m_SendThread != null && m_SendThread.IsAlive)
 			{
-				m_Cancel.Cancel();
-				m_ChkThread.Join(); // Waits for m_ChkThread to finish running.
+				m_SendCancel.Cancel();
+				m_SendThread.Join(); // Waits for m_SendThread to finish running.
 			}
 			if (m_TcpClient != null) m_TcpClient.Close();
 
@@ -435,11 +425,11 @@ namespace OBDAFEN.TcpIp
 				
 				// A cancelled CancellationTokenSource stays cancelled. Without a new one, the new
 				// send thread would see the old Stop request and exit on its first pass.
-				m_Cancel.Dispose();
-				m_Cancel = new CancellationTokenSource();
-				m_ChkThread = new Thread(new ThreadStart(SendThreadProc));
-				m_ChkThread.IsBackground = true;
-				m_ChkThread.Start();
+				m_SendCancel.Dispose();
+				m_SendCancel = new CancellationTokenSource();
+				m_SendThread = new Thread(new ThreadStart(SendThreadProc));
+				m_SendThread.IsBackground = true;
+				m_SendThread.Start();
 				returned = true;
 				if (onLineStateChanged != null) onLineStateChanged(this, new vmTcpIpNotifyEventArgs(true));
 			}
@@ -462,13 +452,11 @@ namespace OBDAFEN.TcpIp
 		/// </summary>
 		public void Stop()
 		{
-			if (m_ChkThread != null && m_ChkThread.IsAlive)
+			if (m_SendThread != null && m_SendThread.IsAlive)
             {
-                m_Cancel.Cancel();
-                // The send thread and the monitor thread both signal this one AutoResetEvent when
-                // they leave their loops. Join, unlike one such signal, also releases a Stop made
-                // at the same time on the monitor thread.
-                m_ChkThread.Join(); // Waits for m_ChkThread to finish running.
+                m_SendCancel.Cancel();
+                // Join also releases a Stop made at the same time on the monitor thread.
+                m_SendThread.Join(); // Waits for m_SendThread to finish running.
             }
             timer1.Stop();
 
@@ -480,21 +468,21 @@ namespace OBDAFEN.TcpIp
             }
 		}
 		/// <summary>
-		/// Stops both worker threads before closing the socket. Each join waits for its own thread,
-		/// not for whichever signals first.
+		/// Stops both worker threads before closing the socket. Each join waits for its own
+		/// thread.
 		/// </summary>
 		private void CloseAll()
 		{
 			System.Console.WriteLine(this.Name + StringTable.GetString(354));
-			if (m_ChkThread != null && m_ChkThread.IsAlive)
+			if (m_SendThread != null && m_SendThread.IsAlive)
             {
-                m_Cancel.Cancel();
-                m_ChkThread.Join(); // Waits for m_ChkThread to finish running.
+                m_SendCancel.Cancel();
+                m_SendThread.Join(); // Waits for m_SendThread to finish running.
             }
-			if (m_TestThread != null && m_TestThread.IsAlive)
+			if (m_MonitorThread != null && m_MonitorThread.IsAlive)
             {
-				m_Cancel2.Cancel();
-                m_TestThread.Join(); // Waits for m_TestThread to finish running.
+				m_MonitorCancel.Cancel();
+                m_MonitorThread.Join(); // Waits for m_MonitorThread to finish running.
             }
             timer1.Stop();
 
@@ -577,16 +565,15 @@ namespace OBDAFEN.TcpIp
 		/// </summary>
 		public int Ping()
 		{
-			var isgood = 0;
-			if(!vmPubVarFuncs.IsNetGood(m_IpAddr, ref isgood)) return -1;
-			return isgood;
+			var ms = 0;
+			if(!vmPubVarFuncs.IsNetGood(m_IpAddr, ref ms)) return -1;
+			return ms;
 		}
 		
         public bool IsConnected()	//通信口是否已连接
         {
 			if (m_TcpClient == null) return false;
-			var chk = m_TcpClient.IsConnected();
-			return chk;
+			return m_TcpClient.IsConnected();
         }
 
 		public void ShowRecvData(String ep,byte[] byData)   //显示接收数据
@@ -609,13 +596,13 @@ namespace OBDAFEN.TcpIp
 				LogMsgShow(StringTable.GetString(3914) + ep + StringTable.GetString(3926) + str1); 
 			});
 		}
-		private void OnDataReceived(TcpChannel e, TcpChannelReceivedEventArgs o)
+		private void OnDataReceived(TcpChannel sender, TcpChannelReceivedEventArgs e)
         {
-            if (!o.AreBytesAvailable)   //如果没有字节需要读取
+            if (!e.AreBytesAvailable)   //如果没有字节需要读取
                 return;     //直接返回
             m_LastDataTime = DateTime.Now;
-            var  byData= o.BtsReceived;
-			string ep = e.RemoteEP.ToString();
+            var  byData= e.BtsReceived;
+			string ep = sender.RemoteEP.ToString();
 			// The framer is created on the first data received, with the remote endpoint and the
 			// frame timeout in effect at that moment. A later change to m_FrameTimeout does not
 			// reach an existing framer.
@@ -633,21 +620,21 @@ namespace OBDAFEN.TcpIp
 		/// <summary>
 		/// Raises OnDataComing with the text. With no subscribers, nothing happens.
 		/// </summary>
-		internal void RaiseDataComing(string e)
+		internal void RaiseDataComing(string ep)
 		{
-            if (OnDataComing != null) OnDataComing(this, new DataComingEventArgs(e));
+            if (OnDataComing != null) OnDataComing(this, new DataComingEventArgs(ep));
 		}
 		
 		/// <summary>
 		/// event hooker.
 		/// </summary>
-		/// <param name="e"></param>
-		private void HookChannelEvents(TcpChannel e)
+		/// <param name="channel"></param>
+		private void HookChannelEvents(TcpChannel channel)
 		{
-			if (e == null) return;
-			e.onSocketNullOrNotConnected += OnSocketNotConnected;
-			e.onProcessingThreadException += OnProcessingException;
-			var client  = e as TcpClient;
+			if (channel == null) return;
+			channel.onSocketNullOrNotConnected += OnSocketNotConnected;
+			channel.onProcessingThreadException += OnProcessingException;
+			var client  = channel as TcpClient;
 			if (client != null)
 			{
 				client.onConnectionAttempt += OnConnectionAttempt;
@@ -656,13 +643,12 @@ namespace OBDAFEN.TcpIp
 			}
 		}
 		
-		private void ReportChannelEvent(string src,TcpChannel e, TcpChannelNotifyEventArgs o)
+		private void ReportChannelEvent(string src,TcpChannel channel, TcpChannelNotifyEventArgs e)
 		{
-			System.Console.WriteLine(StringTable.GetString(448), src, o.Data, o.Ex);
-            var msg  =src + StringTable.GetString(474) + o.Data + StringTable.GetString(474) + o.Ex;
-			ErrMsg = msg;
+			System.Console.WriteLine(StringTable.GetString(448), src, e.Data, e.Ex);
+            ErrMsg = src + StringTable.GetString(474) + e.Data + StringTable.GetString(474) + e.Ex;
 		}
-		private void LogStart_Click(object e, EventArgs o)
+		private void LogStart_Click(object sender, EventArgs e)
 		{
 			this.Cursor = Cursors.WaitCursor ;
 			if (LogStart.Text == StringTable.GetString(480)) Start();
@@ -670,7 +656,7 @@ namespace OBDAFEN.TcpIp
             this.Cursor = Cursors.Default ;
 		}
 
-		private void tabPage2_Paint(object e, PaintEventArgs o)	//绘制显示状态的图片
+		private void tabPage2_Paint(object sender, PaintEventArgs e)	//绘制显示状态的图片
 		{
 			var rect = new Rectangle(pictureBox1.Location, pictureBox1.Size);
 			var path = new GraphicsPath();  
@@ -688,11 +674,11 @@ namespace OBDAFEN.TcpIp
 				pthGrBrush.CenterColor = Color.Red;//中心点颜色
 				pthGrBrush.SurroundColors = new Color[] { Color.DarkRed };//边界颜色
 			}
-            pthGrBrush.CenterPoint = new PointF((float)rect.Left + rect.Width / 2,
-                (float)rect.Top + rect.Height / 2);
-            o.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
-            o.Graphics.FillEllipse(pthGrBrush, rect);
-            o.Graphics.DrawEllipse(Pens.DarkGray, rect);
+            pthGrBrush.CenterPoint = new PointF(rect.Left + rect.Width / 2,
+                rect.Top + rect.Height / 2);
+            e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
+            e.Graphics.FillEllipse(pthGrBrush, rect);
+            e.Graphics.DrawEllipse(Pens.DarkGray, rect);
             path.Dispose();
             pthGrBrush.Dispose();
 		}
@@ -997,8 +983,7 @@ namespace OBDAFEN.TcpIp
 		{
 			while (true)
 			{
-                var tok1 = m_Cancel.Token;
-				if (tok1.IsCancellationRequested)
+				if (m_SendCancel.Token.IsCancellationRequested)
 				{
 					break;
 				}
@@ -1041,7 +1026,6 @@ namespace OBDAFEN.TcpIp
 	                LogMsgShow(StringTable.GetString(5786) + str1);
                 });
         	} 
-			m_Event.Set();
 		}
 		
 		private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
@@ -1229,8 +1213,7 @@ namespace OBDAFEN.TcpIp
 			while (true)
 			{
 				Thread.Sleep(50);
-				var tok2 = m_Cancel2.Token;
-				if (tok2.IsCancellationRequested)
+				if (m_MonitorCancel.Token.IsCancellationRequested)
 				{
 					break;
 				}
@@ -1252,7 +1235,6 @@ namespace OBDAFEN.TcpIp
 					if (ms >= 0 && !IsConnected() ) Start();
 				}
  			}
-			m_Event.Set();
 			System.Console.WriteLine(StringTable.GetString(1210));
 		}
 		private void cbAutoRecover_CheckedChanged(object sender, EventArgs e)
@@ -1290,32 +1272,31 @@ namespace OBDAFEN.TcpIp
 			listBox2.Items.Clear();
 		}
 
-		private void OnSocketNotConnected(TcpChannel e, TcpChannelNotifyEventArgs o)
+		private void OnSocketNotConnected(TcpChannel sender, TcpChannelNotifyEventArgs e)
 		{
-			var msg = e.RemoteEP.ToString() + StringTable.GetString(3578);
-			ErrMsg = msg;
+			ErrMsg = sender.RemoteEP.ToString() + StringTable.GetString(3578);
 		}
 
-		private void OnProcessingException(TcpChannel e, TcpChannelNotifyEventArgs o)
+		private void OnProcessingException(TcpChannel sender, TcpChannelNotifyEventArgs e)
 		{
-			ReportChannelEvent(StringTable.GetString(3610), e, o);
+			ReportChannelEvent(StringTable.GetString(3610), sender, e);
 		}
 
-		private void OnConnectionAttempt(TcpChannel e, TcpChannelNotifyEventArgs o)
+		private void OnConnectionAttempt(TcpChannel sender, TcpChannelNotifyEventArgs e)
 		{
-			ReportChannelEvent(StringTable.GetString(3668), e, o);
+			ReportChannelEvent(StringTable.GetString(3668), sender, e);
 		}
 
-		private void OnConnectionFailed(TcpChannel e, TcpChannelNotifyEventArgs o)
+		private void OnConnectionFailed(TcpChannel sender, TcpChannelNotifyEventArgs e)
 		{
-			ReportChannelEvent(StringTable.GetString(3710), e, o);
+			ReportChannelEvent(StringTable.GetString(3710), sender, e);
 		}
 
 		/// <summary>
 		/// A channel report of no data read closes the connection. With AutoRecover on, the monitor
 		/// thread reconnects later.
 		/// </summary>
-		private void OnNoDataRead(TcpChannel e, TcpChannelNotifyEventArgs o)
+		private void OnNoDataRead(TcpChannel sender, TcpChannelNotifyEventArgs e)
 		{
 			Stop();
 		}
