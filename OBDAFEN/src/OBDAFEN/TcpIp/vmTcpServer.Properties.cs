@@ -208,10 +208,10 @@ namespace OBDAFEN.TcpIp
         [Category( "日志" )]
         public bool SaveToLogFile
         {
-            get { return bSaveToCfgFile; }
+            get { return bSaveToLogFile; }
             set
             {
-                bSaveToCfgFile = value;
+                bSaveToLogFile = value;
                 if ( this.IsHandleCreated )
                     this.BeginInvoke( new Action( () => { cbLogUseFile.Checked = value; } ) );
             }

@@ -60,7 +60,7 @@ namespace OBDAFEN.TcpIp
                                 case "save":
                                     // Bools are saved as True/False by bool.ToString, hence the
                                     // lower-case compare.
-                                    bSaveToCfgFile = reader.ReadElementContentAsString().ToLower() == "true";
+                                    bSaveToLogFile = reader.ReadElementContentAsString().ToLower() == "true";
                                     break;
                                 case "path":
                                     logFilePath = reader.ReadElementContentAsString();
@@ -114,7 +114,7 @@ namespace OBDAFEN.TcpIp
             writer.WriteBinHex( this.tail , 0 , this.tail.Count() );
             writer.WriteEndElement();
             writer.WriteElementString( "log" , this.bShowLog.ToString() );
-            writer.WriteElementString( "save" , this.bSaveToCfgFile.ToString() );
+            writer.WriteElementString( "save" , this.bSaveToLogFile.ToString() );
             writer.WriteElementString( "path" , this.logFilePath );
             writer.WriteElementString( "rows" , this.maxLogShownLines.ToString() );
 
@@ -467,7 +467,7 @@ namespace OBDAFEN.TcpIp
             // Touches controls directly, so this must run on the UI thread.
             cbLocalIp.Text = localNetworkAddress;
             tbPort.Text = port.ToString();
-            cbLogUseFile.Checked = bSaveToCfgFile;
+            cbLogUseFile.Checked = bSaveToLogFile;
             cbLogVisiable.Checked = bShowLog;
             tbLogPath.Text = logFilePath;
             tbMaxLogRow.Text = maxLogShownLines.ToString();
@@ -578,7 +578,7 @@ namespace OBDAFEN.TcpIp
                 else
                     tail = new byte[] { };
 
-                bSaveToCfgFile = config.GetBoolean( "save" );
+                bSaveToLogFile = config.GetBoolean( "save" );
                 bShowLog = config.GetBoolean( "log" );
                 logFilePath = config.Get( "path" );
                 maxLogShownLines = config.GetInt( "rows" );
@@ -618,7 +618,7 @@ namespace OBDAFEN.TcpIp
             config.Set( "tail" , str.Length == 0 ? "" : str.Substring( 1 ) );
 
             config.Set( "log" , this.bShowLog );
-            config.Set( "save" , this.bSaveToCfgFile );
+            config.Set( "save" , this.bSaveToLogFile );
             config.Set( "path" , this.logFilePath );
             config.Set( "rows" , this.maxLogShownLines );
             config.Set( "limit" , this.packageLimitLength );
@@ -633,7 +633,7 @@ namespace OBDAFEN.TcpIp
         /// <param name="e"></param>
         private void cbLogUseFile_CheckedChanged( object sender , EventArgs e )
         {
-            bSaveToCfgFile = cbLogUseFile.Checked;
+            bSaveToLogFile = cbLogUseFile.Checked;
         }
 
         /// <summary>

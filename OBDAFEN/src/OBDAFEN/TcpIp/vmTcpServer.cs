@@ -75,7 +75,7 @@ namespace OBDAFEN.TcpIp
         /// <summary>
         /// 接收报文的分包器（键值对：Key- 远端节点的终结点       Val - 分包器）
         /// </summary>
-        private Dictionary<string , TcpStreamFramer> espAcceptDatas = new Dictionary<string , TcpStreamFramer>();
+        private Dictionary<string , TcpStreamFramer> recvFramers = new Dictionary<string , TcpStreamFramer>();
 
         /// <summary>
         /// 缓存待发送报文的容器（键值对：Key- 远端节点的终结点       Val - 缓存报文队列）
@@ -115,7 +115,7 @@ namespace OBDAFEN.TcpIp
         /// <summary>
         /// 保存日志文件
         /// </summary>
-        private bool bSaveToCfgFile = false;
+        private bool bSaveToLogFile = false;
         /// <summary>
         /// 显示日志信息
         /// </summary>
@@ -282,7 +282,7 @@ namespace OBDAFEN.TcpIp
             }
 
             bytesCacheQueue.Clear();
-            espAcceptDatas.Clear();
+            recvFramers.Clear();
             epInfos.Clear();
 
             // BeginInvoke needs a window handle; before one exists, UpdateConfigView in Load sets
@@ -343,11 +343,11 @@ namespace OBDAFEN.TcpIp
         /// <param name="ep"></param>
         private void ClearReceivedData( string ep )
         {
-            if ( espAcceptDatas == null )
+            if ( recvFramers == null )
                 return;
 
-            lock ( espAcceptDatas )
-                foreach ( var item in espAcceptDatas )
+            lock ( recvFramers )
+                foreach ( var item in recvFramers )
                 {
                     // Matching is by substring, so a port or partial address selects the first
                     // endpoint key containing it. Endpoints with nothing buffered are skipped, and
@@ -400,8 +400,8 @@ namespace OBDAFEN.TcpIp
             // queues on the next Set.
             lock ( bytesCacheQueue )
                 bytesCacheQueue.Clear();
-            lock ( espAcceptDatas )
-                espAcceptDatas.Clear();
+            lock ( recvFramers )
+                recvFramers.Clear();
         }
 
         /// <summary>
@@ -421,12 +421,12 @@ namespace OBDAFEN.TcpIp
         /// <returns></returns>
         public string Get( string ep )
         {
-            string name = "";
+            string str = "";
             try
             {
-                lock ( espAcceptDatas )
+                lock ( recvFramers )
                 {
-                    foreach ( var item in espAcceptDatas )
+                    foreach ( var item in recvFramers )
                     {
                         // Substring match on the RemoteEP key: the first endpoint that contains ep
                         // and has a complete package wins. Each call returns one package.
@@ -438,7 +438,7 @@ namespace OBDAFEN.TcpIp
                         byte[] package = item.Value.DequeuePackage();
                         // Encoding.Default is the system ANSI code page, so non-ASCII bytes decode
                         // differently on machines with other locales.
-                        name = System.Text.Encoding.Default.GetString( package );
+                        str = System.Text.Encoding.Default.GetString( package );
                         break;
                     }
                 }
@@ -449,7 +449,7 @@ namespace OBDAFEN.TcpIp
                 // exception occurred.
                 ErrMsg = ex.StackTrace;
             }
-            return name;
+            return str;
         }
 
         /// <summary>
@@ -461,9 +461,9 @@ namespace OBDAFEN.TcpIp
         public bool Get( string ep , out byte[] bytes )
         {
             bytes = new byte[0];
-            lock ( espAcceptDatas )
+            lock ( recvFramers )
             {
-                foreach ( var item in espAcceptDatas )
+                foreach ( var item in recvFramers )
                 {
                     if ( !item.Key.Contains( ep ) )
                         continue;
@@ -511,8 +511,7 @@ namespace OBDAFEN.TcpIp
                     bytesCacheQueue.Add( ep1 , new Queue<byte[]>() );
                 // Only the bare message is queued. Head and tail are added by the sender thread at
                 // send time, so changing them also affects messages already queued.
-                byte[] hz = System.Text.Encoding.Default.GetBytes( data );
-                bytesCacheQueue[ep1].Enqueue( hz );
+                bytesCacheQueue[ep1].Enqueue( System.Text.Encoding.Default.GetBytes( data ) );
             }
             return true;
         }
@@ -557,8 +556,8 @@ namespace OBDAFEN.TcpIp
         public int Ping( string ipaddr )
         {
             // Returns the time IsNetGood fills in, or -1 when it reports false.
-            int timeout = 0;
-            return OBDAFEN.PubVarFuncs.vmPubVarFuncs.IsNetGood( ipaddr , ref timeout ) ? timeout : -1;
+            int ms = 0;
+            return OBDAFEN.PubVarFuncs.vmPubVarFuncs.IsNetGood( ipaddr , ref ms ) ? ms : -1;
         }
 
         /// <summary>
@@ -635,7 +634,7 @@ namespace OBDAFEN.TcpIp
         {
             // Files are written only through LogMsg, which already returns when the log is hidden,
             // so saving also requires EnableLog.
-            if ( !bSaveToCfgFile )
+            if ( !bSaveToLogFile )
                 return; //仅在要求保存数据时才保存
 
             try
@@ -748,12 +747,12 @@ namespace OBDAFEN.TcpIp
         public void ShowRecvData( string ep , byte[] byData )
         {
             // Formatted once on the calling thread so the list and the log show the same text.
-            string lbFromEP1 = ep , str = bHexShow ? OBDAFEN.PubVarFuncs.vmPubVarFuncs.BytesToHexString( byData , true ) : System.Text.Encoding.Default.GetString( byData );
+            string str = bHexShow ? OBDAFEN.PubVarFuncs.vmPubVarFuncs.BytesToHexString( byData , true ) : System.Text.Encoding.Default.GetString( byData );
 
             if ( this.IsHandleCreated )
                 this.BeginInvoke( new Action( () =>
                 {
-                    lbFromEP.Text = lbFromEP1;
+                    lbFromEP.Text = ep;
                     if ( bShowTransContents )
                     {
                         lsbRecv.BeginUpdate();  //防止刷屏
@@ -769,7 +768,7 @@ namespace OBDAFEN.TcpIp
                 } ) );
 
             // Logged even when ShowTransContents is off.
-            LogMsg( "from:" + lbFromEP1 + " : " + str );
+            LogMsg( "from:" + ep + " : " + str );
         }
 
         /// <summary>
@@ -786,15 +785,15 @@ namespace OBDAFEN.TcpIp
             byte[] bytes = e.BtsReceived;
             string rcvFromEp = sender.RemoteEP.ToString();
             //以终端字符串为Key，将数据交给对应的分包器，如有则使用，无则添加
-            lock ( espAcceptDatas )
+            lock ( recvFramers )
             {
                 // Framers are keyed by the RemoteEP text and created on first data; the limit
                 // passed is the value current at creation.
-                if ( !espAcceptDatas.ContainsKey( rcvFromEp ) )
-                    espAcceptDatas.Add( rcvFromEp , new TcpStreamFramer( this , rcvFromEp , packageLimitLength ) );
+                if ( !recvFramers.ContainsKey( rcvFromEp ) )
+                    recvFramers.Add( rcvFromEp , new TcpStreamFramer( this , rcvFromEp , packageLimitLength ) );
                 // head and tail are handed over on every call, so a delimiter change applies from
                 // the next incoming chunk.
-                espAcceptDatas[rcvFromEp].FeedData( bytes , ref head , ref tail );
+                recvFramers[rcvFromEp].FeedData( bytes , ref head , ref tail );
             }
         }
 
