@@ -61,7 +61,7 @@ namespace OBDAFEN.TcpIp
 		/// Token for cancellation.
 		/// </summary>
 		CancellationTokenSource m_SendCancel = new CancellationTokenSource();
-		private int m_Collapse=0;
+		private int m_ExpandedHeight=0;
 		Thread m_SendThread;
 		CancellationTokenSource m_MonitorCancel = new CancellationTokenSource();
 		Thread m_MonitorThread;
@@ -367,24 +367,23 @@ namespace OBDAFEN.TcpIp
 		[Description("缩小或还原显示")]
 		public bool Collapse
 		{
-			get { return m_Collapse!=0 ; }
+			get { return m_ExpandedHeight!=0 ; }
 			set 
 			{
-				if (value && m_Collapse == 0)
+				if (value && m_ExpandedHeight == 0)
                 {
-                    // m_Collapse holds the expanded height and is 0 while expanded. The collapsed
-                    // height is the bottom of the first tab header plus the status strip. For
-                    // example, 24 + 22 gives 46.
-                    m_Collapse = this.Height;
+                    // m_ExpandedHeight is 0 while expanded. The collapsed height is the bottom of
+                    // the first tab header plus the status strip. For example, 24 + 22 gives 46.
+                    m_ExpandedHeight = this.Height;
                     var rect = tabControl1.GetTabRect(0);
                     this.Height = rect.Bottom + statusStrip1.Height;
                     this.BringToFront();
                 }
 
-                if (!value && m_Collapse > 0)
+                if (!value && m_ExpandedHeight > 0)
                 {
-                    this.Height = m_Collapse;
-                    m_Collapse = 0;
+                    this.Height = m_ExpandedHeight;
+                    m_ExpandedHeight = 0;
                 }
                 this.Invalidate();
 				
@@ -1164,7 +1163,7 @@ namespace OBDAFEN.TcpIp
 		{
 			if (m_Rect.Contains(m_cursorPoint))
 			{
-				if(m_Collapse==0) e.Graphics.FillRectangle(Brushes.Green, m_Rect);
+				if(m_ExpandedHeight==0) e.Graphics.FillRectangle(Brushes.Green, m_Rect);
 				else
 				{
 					var r2 = m_Rect;
@@ -1177,7 +1176,7 @@ namespace OBDAFEN.TcpIp
 			}
 			else
 			{
-				if(m_Collapse==0) e.Graphics.FillRectangle(Brushes.DarkGoldenrod, m_Rect);
+				if(m_ExpandedHeight==0) e.Graphics.FillRectangle(Brushes.DarkGoldenrod, m_Rect);
 				else
 				{
 					var r2 = m_Rect;

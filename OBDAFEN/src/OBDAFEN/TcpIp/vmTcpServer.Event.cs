@@ -66,7 +66,7 @@ namespace OBDAFEN.TcpIp
             // to 10x4.
             if ( this.collapseButton.Contains( this.cursorPoint ) )
             {
-                if ( this.collapsedHeight == 0 )
+                if ( this.expandedHeight == 0 )
                     e.Graphics.FillRectangle( Brushes.Green , this.collapseButton );
                 else
                 {
@@ -77,7 +77,7 @@ namespace OBDAFEN.TcpIp
             }
             else
             {
-                if ( this.collapsedHeight == 0 )
+                if ( this.expandedHeight == 0 )
                     e.Graphics.FillRectangle( Brushes.DarkGoldenrod , this.collapseButton );
                 else
                 {

@@ -256,25 +256,25 @@ namespace OBDAFEN.TcpIp
         [Category( "显示" )]
         public bool Collapse
         {
-            get { return collapsedHeight != 0; }
+            get { return expandedHeight != 0; }
             set
             {
-                // collapsedHeight doubles as the flag: 0 means expanded. Collapsing keeps only the
+                // expandedHeight doubles as the flag: 0 means expanded. Collapsing keeps only the
                 // tab row and status strip, e.g. a tab row bottom of 22 plus a 22 px strip gives
                 // 44 px.
-                if ( value && collapsedHeight == 0 )
+                if ( value && expandedHeight == 0 )
                 {
-                    collapsedHeight = this.Height;
+                    expandedHeight = this.Height;
                     Rectangle rect = tabControl1.GetTabRect( 0 );
                     this.Height = rect.Bottom + statusStrip1.Height;
                     this.BringToFront();
                 }
                 // Repeated true or false values are ignored, so the saved height is never
                 // overwritten by the collapsed one.
-                if ( !value && collapsedHeight > 0 )
+                if ( !value && expandedHeight > 0 )
                 {
-                    this.Height = collapsedHeight;
-                    collapsedHeight = 0;
+                    this.Height = expandedHeight;
+                    expandedHeight = 0;
                 }
 
                 // Repaint so the collapse button switches between its full and flattened shapes.

@@ -178,7 +178,7 @@ namespace OBDAFEN.TcpIp
         /// <summary>
         /// 缩小显示前的控件 Height，0表示未缩小
         /// </summary>
-        int collapsedHeight = 0;
+        int expandedHeight = 0;
 
         /// <summary>
         /// 异步发送数据线程的取消标记

@@ -49,7 +49,7 @@ namespace OBDAFEN.TcpIp
         PackageTailer _PackageTailer;
         Rectangle collapseButon;
         Point curPoint;
-        int _CollapseHeight = 0;
+        int _ExpandedHeight = 0;
         bool _bCheckNetOccasionally = false;
         CancellationTokenSource CancelSendThread = new CancellationTokenSource();
         Thread SendThread;
@@ -301,25 +301,25 @@ namespace OBDAFEN.TcpIp
         {
             get
             {
-                return _CollapseHeight != 0;
+                return _ExpandedHeight != 0;
             }
             set
             {
                 //缩小显示
-                if (value && _CollapseHeight == 0)
+                if (value && _ExpandedHeight == 0)
                 {
-                    // A nonzero _CollapseHeight marks the collapsed state and also holds the
+                    // A nonzero _ExpandedHeight marks the collapsed state and also holds the
                     // height to restore.
-                    _CollapseHeight = this.Height;
+                    _ExpandedHeight = this.Height;
                     Rectangle selTabRect = TabControl1.GetTabRect(0);
                     // Only the tab headers and the status strip stay visible.
                     this.Height = selTabRect.Bottom + StatusStrip1.Height;
                     this.BringToFront();
                 }
-                if (!value && _CollapseHeight > 0)
+                if (!value && _ExpandedHeight > 0)
                 {
-                    this.Height = _CollapseHeight;
-                    _CollapseHeight = 0;
+                    this.Height = _ExpandedHeight;
+                    _ExpandedHeight = 0;
                 }
 
                 this.Invalidate();
@@ -1258,7 +1258,7 @@ namespace OBDAFEN.TcpIp
         {
             if (collapseButon.Contains(curPoint))
             {
-                if (_CollapseHeight == 0)
+                if (_ExpandedHeight == 0)
                     e.Graphics.FillRectangle(Brushes.Green, collapseButon);
                 else
                 {
@@ -1271,7 +1271,7 @@ namespace OBDAFEN.TcpIp
             }
             else
             {
-                if (_CollapseHeight == 0)
+                if (_ExpandedHeight == 0)
                     e.Graphics.FillRectangle(Brushes.DarkGoldenrod, collapseButon);
                 else
                 {
