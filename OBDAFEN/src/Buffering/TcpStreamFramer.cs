@@ -33,7 +33,6 @@ namespace Buffering
             _packages = new List<byte[]>(10);
             _buffer = new List<byte>(1000);
             _headerCount = 0;
-            _timeout = 0;
 
             _server = server;
             _remoteId = remoteId;
@@ -63,7 +62,6 @@ namespace Buffering
             _packages = new List<byte[]>(10);
             _buffer = new List<byte>(1000);
             _headerCount = 0;
-            _timeout = 0;
 
             _client = client;
             _remoteId = remoteId;
@@ -141,7 +139,7 @@ namespace Buffering
             if (data.Length == 0) return;
 
             //追加到缓存
-            _buffer.AddRange(data.ToList());
+            _buffer.AddRange(data);
 
             //停止超时检测
             _timeoutTimer.Stop();
