@@ -532,12 +532,12 @@ namespace OBDAFEN.TcpIp
             lock (recvFramers)
             {
                 //这里会有一个问题：如果有两个客户端则，则其中一个的信息将不可读取
-                UdpStreamFramer tmp = recvFramers
+                UdpStreamFramer framer = recvFramers
                    .Where(x => x.Key.ToString().Contains(ep))
                    .Select(x => x.Value)
                    .FirstOrDefault();
-                if (tmp != null && tmp.PackageCount() > 0)
-                    bytes = tmp.DequeuePackage();
+                if (framer != null && framer.PackageCount() > 0)
+                    bytes = framer.DequeuePackage();
             }
             // An empty package and "no such endpoint" both give false with a zero-length array.
             return (bytes.Length != 0);
